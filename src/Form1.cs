@@ -1,0 +1,339 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.IO.Ports;
+using System.IO;
+using System.Threading;
+using System.Drawing;
+
+namespace VFD_Setup
+{
+    public partial class Form1 : Form
+    {
+        #region Panel
+        private void OnFileDrop(object sender, DragEventArgs e)
+        {
+            string[] FileList = (string[])e.Data.GetData(DataFormats.FileDrop);
+
+            for (int i = 0; i < FileList.Length; i++)
+            {
+                string file = FileList[i];
+                // Extension checks are case-sensitive, so ".DMF" is ignored.
+                if (file.EndsWith(".dmf") || file.EndsWith(".dmc"))
+                {
+                    dGRioSCk6(browseButton, null);
+                    filePathTextBox.Text = FileList[i];
+                }
+                else if (file.EndsWith(".txt"))
+                {
+                    // Controls stay locked while the dropped settings are written and read back.
+                    AllEnabled(false);
+                    IsReading = false;
+                    string text = System.IO.File.ReadAllText(file);
+                    if (!khuER06tW(text, "")) MessageBox.Show("Read Back values did not match.");
+                    loadedFilePath = FileList[i];
+                    AllEnabled(true);
+                }
+                else if (file.EndsWith(".cmd"))
+                {
+                    Button customButton = new Button();
+                    customButton.BackColor = Color.White;
+                    // Both buttons are named "Custom" so that RunScript and RemoveDynamicButtons
+                    // can find them with Controls.Find.
+                    customButton.Name = "Custom";
+                    customButton.Text = "Start";
+                    customButton.Size = new Size(300, 300);
+                    customButton.Location = new Point(100, 100);
+                    customButton.Click += new EventHandler(OnLaunchClicked);
+                    this.Controls.Add(customButton);
+                    customButton.BringToFront();
+
+                    Button exit = new Button();
+                    exit.BackColor = Color.White;
+                    exit.Name = "Custom";
+                    exit.Text = "Close";
+                    exit.Size = new Size(100, 100);
+                    exit.Location = new Point(400, 200);
+                    exit.Click += new EventHandler(OnCancelClicked);
+                    this.Controls.Add(exit);
+                    exit.BringToFront();
+                    // Only CRLF separates script lines.
+                    string[] splitter = { "\r\n" };
+                    pLhmSOBEXN = System.IO.File.ReadAllText(file).Split(splitter,StringSplitOptions.RemoveEmptyEntries);
+                }
+            }
+        }
+        #endregion
+        #region Custom File Functions
+        private void RemoveDynamicButtons()
+        {
+            Control[] customs = this.Controls.Find("Custom",true);
+            for (int i = 0; i < customs.Length; i++)
+            {
+                dynamicPanel.Controls.Remove(customs[i]);
+                // Dispose also detaches the control from whichever parent holds it.
+                customs[i].Dispose();
+            }
+        }
+        
+        private void RunScript()
+        {
+            Control[] customs = this.Controls.Find("Custom", true);
+            int buttonTagNum = 0;
+
+            for (int i = 0; i < customs.Length; i++)
+            {
+                if (customs[i].Text == "Start")
+                {
+                    customs[i].Enabled = false;
+                    // If several Start buttons exist, the last one found is re-enabled; with none
+                    // found, index 0 is used.
+                    buttonTagNum = i;
+                }
+            }
+            try
+            {
+                for (int i = 0; i < pLhmSOBEXN.Length; i++)
+                {
+                    if (HadError)
+                    {
+                        break;
+                    }
+                    
+                    HadError = false;
+
+                    // Empty lines were removed when the script was split. A 'B' line needs at
+                    // least three characters; a shorter one throws, and the silent catch ends the
+                    // script without "Complete".
+                    switch (pLhmSOBEXN[i][0])
+                    {
+
+                        case 'B':
+                            switch (pLhmSOBEXN[i][2])
+                            {
+                                case 'G':
+                                    ReadDeviceSettings(null, null);
+                                    break;
+                                case 'I':
+                                    dGRioSCk6(browseButton, null);
+                                    YkH1OdEMU(null, null);
+                                    break;
+                                case 'C':
+                                    juunmqVFq(null, null);
+                                    break;
+                                case 'F':
+                                    UW7RZho5B(null, null);
+                                    break;
+                                case 'S':
+                                    RunProgramming(null, null);
+                                    break;
+                                case 'L':
+                                    fpEMhe9hY(null, null);
+                                    break;
+                                default:
+                                    break;
+                            }
+                            break;
+                        case 'P':
+                            // The delay comes from the whole line and blocks the UI thread while
+                            // it runs.
+                            int sleep = Timing.DelayCalculator.rTreL8x5Gm(pLhmSOBEXN[i]);
+                            Thread.Sleep(sleep);
+                            break;
+                        default:
+                            break;
+                    }
+                }
+                GC.Collect();
+                MessageBox.Show("Complete");
+            }
+            catch
+            { }
+            finally
+            {
+                // This is guarded because the search may have found no buttons at all.
+                try
+                {
+                    customs[buttonTagNum].Enabled = true;
+                }
+                catch { }
+            }
+        }
+        #endregion
+        #region shortcut keys
+        private void OnFormKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Control)
+            {
+                if (e.KeyCode == Keys.S) KiNUqyrgD(null, null);
+                else if (e.KeyCode == Keys.L) fpEMhe9hY(loadButton, null);
+                else if (e.KeyCode == Keys.Q) Form1Close(null, null);
+                else if (e.KeyCode == Keys.W) Form1Close(null, null);
+
+            }
+        }
+        #endregion
+        #region debug mode
+        public void RDmodeset()
+        {
+            enableCheckBox.Visible = repeatCheckBox.Visible = RyZPStoe0h.Visible = runButton.Visible = ProgramButton.Visible = advancedMode;
+            modeLabel.Visible = Ai2HPDomrE.Visible = statusLabel.Visible = mainMenu.Visible = advancedMode;
+            // KeyPreview lets the form see shortcut keys before the focused control does.
+            KeyPreview = advancedMode;
+            sidePanel.Visible = advancedMode;
+            
+            if (advancedMode)
+            {
+                KeyDown += new KeyEventHandler(OnFormKeyDown);
+                dynamicPanel.Location = new Point(5, 30);
+            }
+            else
+            {
+                // Delegates compare by target and method, so this new instance removes the earlier
+                // subscription.
+                KeyDown -= new KeyEventHandler(OnFormKeyDown);
+                dynamicPanel.Location = new Point(5, 10);
+            }
+
+            if (HexInputBoxes != null) HexInputBoxes[0].Text = "";
+            // The check keeps the suffix from being added more than once.
+            if(advancedMode && !Text.Contains("Debug")) Text = Text + " - Debug"; 
+        }
+        # endregion
+        public void AllEnabled(bool state)
+        {
+            refreshButton.Enabled = connectButton.Enabled = LalmYrsotA.Enabled = loadButton.Enabled = saveButton.Enabled = Ai2HPDomrE.Enabled = PortCombo.Enabled = SpeedCombo.Enabled = state;
+            // DoEvents between groups lets the UI repaint, but queued clicks can also run here.
+            System.Windows.Forms.Application.DoEvents();
+            sendButton.Enabled = clearButton.Enabled = browseButton.Enabled = iGGH1HsRPC.Enabled = ProgramButton.Enabled = runButton.Enabled = ConnectButton.Enabled = resetButton.Enabled = state;
+            System.Windows.Forms.Application.DoEvents();
+            OXJmpolbiO.Enabled = state;
+            loadMenuItem.Enabled = optionsMenuItem.Enabled = state;
+            System.Windows.Forms.Application.DoEvents();
+
+        }
+        private void SelectPort(string com="")
+        {
+            int pos = 0;
+            if (com == "")
+            {
+                for (int i = 0; i < portLabels.Length; i++)
+                    if (portLabels[i] != "-Select Port-")
+                    {
+                        pos = i;
+                        break;
+                    }
+            }
+            else
+            {
+                for (int i = 0; i < portLabels.Length; i++)
+                    if (portLabels[i] == com)
+                    {
+                        pos = i;
+                        break;
+                    }
+            }
+            // Index 0 also means "nothing found", so a label match at index 0 still falls through
+            // to probing.
+            if (pos == 0)
+            {
+                PortTools.jFek93e8AptFcamOgE serial = new PortTools.jFek93e8AptFcamOgE();
+                for (int i = 0; i < portNames.Length; i++)
+                {
+                    try
+                    {
+                        string status = portStatusFlags[i];
+                        // Ports whose entry ends in '\a' are never probed.
+                        if (status[status.Length - 1] == '\a') continue;
+                        serial.SROTwQmKKM(portNames[i], 9600);
+                        if ((serial.Kdn4HG0TUP()))
+                        {
+                            pos = i;
+                            break;
+                        }
+                    }
+                    catch { }
+                    finally
+                    {
+                        // The port is closed after every probe attempt, whether it succeeds, fails
+                        // or throws.
+                        serial.AXrTg1Dkg7();
+                    }
+                }
+            }
+            PortCombo.SelectedIndex = pos;
+        }
+        private void OnPortsRefresh(object sender, EventArgs e)
+        {
+            string ports = string.Join("", SerialPort.GetPortNames());
+            // The names are joined without a separator, so the catalog is rebuilt only when this
+            // joined text changes.
+            if (lastPortList != ports)
+            {
+                lastPortList = ports;
+                string[] portsList = PortData.PortCatalog.iyiTnPsZhx();
+                int size = portsList.Length;
+                portCodes = null;
+                portLabels = portNames = portStatusFlags = null;
+                portNames = new string[size];
+                portLabels = new string[size];
+                portCodes = new string[size];
+
+                for (int i = 0; i < size; i++)
+                {
+                    // Each catalog entry is split by position: the label runs up to '#', then come
+                    // 8 code characters and one more separator. A 3-character label puts '#' at
+                    // index 3, the code at 4 to 11, and the remainder at 13.
+                    portLabels[i] = portsList[i].Substring(0, portsList[i].IndexOf('#'));
+                    portCodes[i] = portsList[i].Substring(portLabels[i].Length + 1, 8);
+                    portsList[i] = portsList[i].Substring((portLabels[i].Length + 10));
+                    // The port name is the remainder up to its first space. An entry without a
+                    // space throws here.
+                    portNames[i] = portsList[i].Substring(0, portsList[i].IndexOf(' '));
+                }
+                // The remainders are also the combo items, so a combo index maps directly into
+                // portNames, portLabels and portCodes.
+                portStatusFlags = portsList;
+                PortCombo.Items.Clear();
+                PortCombo.Items.AddRange(portsList);
+
+                if (portsList.Length != 0) SelectPort("");
+            }
+        }
+        private void OnPortSelectionChanged(object sender, EventArgs e)
+        {
+            if (PortCombo.SelectedIndex > -1)
+            {
+                string str = PortCombo.SelectedItem.ToString();
+                // A trailing '\a' on the entry hides the region selector and sets SkipFirstBank.
+                SkipFirstBank = str[str.Length - 1] == '\a';
+                ComboCaption0.Visible = RegionCombo.Visible = !SkipFirstBank;
+                r8Ib4wSLEV(str);
+            }
+        }
+        private void OnSlideTick(object sender, EventArgs e)
+        {
+            // panelShifted makes the 75-pixel shift happen once per visibility change, however
+            // often the timer ticks.
+            if (AdvancedGroup.Visible && panelShifted == false)
+            {
+                AdvancedGroup.Location = new Point(AdvancedGroup.Location.X - 75, AdvancedGroup.Location.Y);
+                // The right group uses AdvancedGroup's Y so both groups stay on one row.
+                rightGroupBox.Location = new Point(rightGroupBox.Location.X - 75, AdvancedGroup.Location.Y);
+                panelShifted = true;
+            }
+            else if (!AdvancedGroup.Visible && panelShifted)
+            {
+                AdvancedGroup.Location = new Point(AdvancedGroup.Location.X + 75, AdvancedGroup.Location.Y);
+                rightGroupBox.Location = new Point(rightGroupBox.Location.X + 75, AdvancedGroup.Location.Y);
+                panelShifted = false;
+            }
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+
+
+
+    }
+}
