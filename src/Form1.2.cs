@@ -74,17 +74,17 @@ namespace VFD_Setup
         void HandleDeviceSelected(object sender, EventArgs e)
         {
             // SelectedIndex is -1 when nothing is selected, and then no refresh is done.
-            if (deviceList.SelectedIndex > -1)
+            if (cmPartsOrder.SelectedIndex > -1)
             {
-                RefreshSelectedDevice(null, null);
+                LoadPresetIntoFields(null, null);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void CenterScrollAndRefresh(object sender, EventArgs e)
         {
             // Integer halving. Example: a Maximum of 101 gives 50.
-            scrollBar.Value = scrollBar.Maximum/2;
-            hScrollY_Scroll(null, null);
+            OffsetYScroll.Value = OffsetYScroll.Maximum/2;
+            RenderThresholdPreview(null, null);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -321,7 +321,7 @@ namespace VFD_Setup
                         int codePage = DelayCalculator.ParseInt(codePageTextBox.Text);
                         try
                         {
-                            if (CodePage == 0) CodePage = 437;
+                            if (codePage == 0) codePage = 437;
                             Encoding.GetEncoding(codePage);
                         }
                         catch

@@ -11,6 +11,35 @@ namespace VFD_Setup
 {
     public partial class Form1 : Form
     {
+        public bool advancedMode;
+        TextBox[] HexInputBoxes;
+        bool IsReading, HadError, SkipFirstBank, panelShifted;
+        string loadedFilePath, lastPortList, statusMessage;
+        string[] pLhmSOBEXN, portNames, portLabels, portCodes, portStatusFlags, knownPorts;
+        byte[] imgLoadBytes, pixelBuffer, packedBitmap;
+        int minimumStride, rowLimit;
+        Bitmap sourceBitmap;
+        bool[] savedFlags;
+
+        public Form1()
+        {
+            InitializeComponent();
+            HexInputBoxes = new TextBox[] { hexBox0, hexBox1, hexBox2, hexBox3, hexBox4, hexBox5, hexBox6, hexBox7 };
+            pixelBuffer = new byte[winWidth * 32];
+            packedBitmap = new byte[packedSize];
+            savedFlags = new bool[1000000];
+            // A blank white image, so the preview works before a file is loaded.
+            imgLoadBytes = Enumerable.Repeat((byte)0xff, winWidth * 32).ToArray();
+            minimumStride = winWidth;
+            rowLimit = 32;
+            sourceBitmap = new Bitmap(winWidth, 32, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+            knownPorts = Timing.DelayCalculator.PartNumbers;
+            cmPartsOrder.Items.AddRange(knownPorts);
+            cmPartsOrder.SelectedIndex = 0;
+            SpeedCombo.SelectedIndex = 0;
+            OnPortsRefresh(null, null);
+        }
+
         #region Panel
         private void OnFileDrop(object sender, DragEventArgs e)
         {
@@ -123,7 +152,7 @@ namespace VFD_Setup
                                     juunmqVFq(null, null);
                                     break;
                                 case 'F':
-                                    UW7RZho5B(null, null);
+                                    FlashFirmwareFromFile(null, null);
                                     break;
                                 case 'S':
                                     RunProgramming(null, null);
@@ -332,8 +361,161 @@ namespace VFD_Setup
             System.Windows.Forms.Application.DoEvents();
         }
 
-
-
-
+        private void OnFileDragEnter(object sender, DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(DataFormats.FileDrop)) e.Effect = DragDropEffects.Copy;
+        }
+        private void OnLaunchClicked(object sender, EventArgs e)
+        {
+            RunScript();
+        }
+        private void OnCancelClicked(object sender, EventArgs e)
+        {
+            RemoveDynamicButtons();
+        }
+        private void Form1Close(object sender, EventArgs e)
+        {
+            Close();
+        }
+        private void juunmqVFq(object sender, EventArgs e)
+        {
+            SelectPort("");
+        }
+        private void r8Ib4wSLEV(string entry)
+        {
+            setMarketByPartNumber(entry);
+        }
+        private bool allChecked()
+        {
+            return ExtraCheck1.Checked && ExtraCheck2.Checked && ExtraCheck3.Checked && ExtraCheck4.Checked && ExtraCheck5.Checked;
+        }
+        private bool OpenSelectedPort(PortTools.SerialPortLink comPort)
+        {
+            string marketConfig = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
+            return comPort.Open(Timing.DelayCalculator.ParseInt(marketConfig), Timing.DelayCalculator.ParseInt(SpeedCombo.Text));
+        }
+        /// <summary>Sends the hex bytes; mode 1 returns what the display answers within 500 ms.</summary>
+        private byte[] SendHexPacket(string hex, int mode)
+        {
+            PortTools.SerialPortLink comPort = new PortTools.SerialPortLink();
+            AllEnabled(false);
+            try
+            {
+                if (!OpenSelectedPort(comPort)) return new byte[0];
+                comPort.DiscardBuffers();
+                comPort.Write(Timing.DelayCalculator.HexToBytes(hex), false);
+                return mode == 1 ? comPort.Read(comPort.WaitForData(1, 500), 0) : new byte[0];
+            }
+            finally
+            {
+                comPort.Close();
+                AllEnabled(true);
+            }
+        }
+        #region Device settings
+        /// <summary>
+        /// Writes the settings bytes in text (unless IsReading), then reads the device's settings
+        /// into HexInputBoxes. True when reading, or when the bytes read back equal those written.
+        /// </summary>
+        private bool khuER06tW(string text, string source)
+        {
+            PortTools.SerialPortLink comPort = new PortTools.SerialPortLink();
+            try
+            {
+                if (!OpenSelectedPort(comPort)) return false;
+                comPort.DiscardBuffers();
+                byte[] written = Timing.DelayCalculator.HexToBytes(text);
+                if (!IsReading)
+                {
+                    comPort.Write(PortTools.CommandBytes.WriteSettingsCommand.Concat(written).ToArray(), false);
+                    if (comPort.Read(1, 500)[0] != 0xaa) return false;
+                }
+                comPort.Write(PortTools.CommandBytes.ReadSettingsCommand, false);
+                byte[] read = comPort.Read(HexInputBoxes.Length, 500);
+                for (int i = 0; i < read.Length; i++) HexInputBoxes[i].Text = read[i].ToString("X2");
+                return IsReading || read.SequenceEqual(written);
+            }
+            catch
+            {
+                return false;
+            }
+            finally
+            {
+                comPort.Close();
+            }
+        }
+        private void ReadDeviceSettings(object sender, EventArgs e)
+        {
+            IsReading = true;
+            khuER06tW("", "");
+            IsReading = false;
+        }
+        private void RunProgramming(object sender, EventArgs e)
+        {
+            AllEnabled(false);
+            IsReading = false;
+            if (!khuER06tW(SettingsText(), "")) MessageBox.Show("Read Back values did not match.");
+            AllEnabled(true);
+        }
+        private string SettingsText()
+        {
+            return string.Join(" ", HexInputBoxes.Select(box => box.Text));
+        }
+        private void fpEMhe9hY(object sender, EventArgs e)
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "*.txt|*.txt";
+            if (dialog.ShowDialog() != DialogResult.OK) return;
+            string[] values = File.ReadAllText(dialog.FileName).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < HexInputBoxes.Length && i < values.Length; i++) HexInputBoxes[i].Text = values[i];
+            loadedFilePath = dialog.FileName;
+        }
+        private void KiNUqyrgD(object sender, EventArgs e)
+        {
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "*.txt|*.txt";
+            if (loadedFilePath != null)
+            {
+                dialog.InitialDirectory = Path.GetDirectoryName(loadedFilePath);
+                dialog.FileName = Path.GetFileName(loadedFilePath);
+            }
+            if (dialog.ShowDialog() == DialogResult.OK) File.WriteAllText(dialog.FileName, SettingsText());
+        }
+        #endregion
+        #region Image
+        private void dGRioSCk6(object sender, EventArgs e)
+        {
+            AdvancedGroup.Visible = true;
+        }
+        /// <summary>
+        /// Loads the image named in filePathTextBox as one byte a pixel, 0x00 dark else 0xff, rows
+        /// at least 320 apart. A path that does not load changes nothing.
+        /// </summary>
+        private void YkH1OdEMU(object sender, EventArgs e)
+        {
+            Bitmap image;
+            try
+            {
+                image = new Bitmap(filePathTextBox.Text);
+            }
+            catch
+            {
+                return;
+            }
+            using (image)
+            {
+                int stride = Math.Max(winWidth, image.Width);
+                imgLoadBytes = Enumerable.Repeat((byte)0xff, stride * image.Height).ToArray();
+                for (int y = 0; y < image.Height; y++)
+                    for (int x = 0; x < image.Width; x++)
+                        if (image.GetPixel(x, y).GetBrightness() < 0.5f) imgLoadBytes[y * stride + x] = 0x00;
+                minimumStride = image.Width;
+                rowLimit = image.Height;
+                OffsetXScroll.Maximum = stride - winWidth;
+                OffsetYScroll.Maximum = Math.Max(0, image.Height - 32);
+            }
+            CenterScrollAndRefresh(null, null);
+        }
+        #endregion
     }
 }
