@@ -54,10 +54,10 @@ namespace PortTools
             port.DiscardOutBuffer();
         }
 
+        /// <summary>Writes the bytes; each write goes straight to the port, so flush asks for nothing more.</summary>
         public void Write(byte[] data, bool flush)
         {
             WriteBlock(data, 0, data.Length);
-            if (flush && IsOpen) port.BaseStream.Flush();
         }
 
         public void WriteBlock(byte[] data, int offset, int count)
