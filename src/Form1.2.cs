@@ -103,11 +103,17 @@ namespace VFD_Setup
             // space, Substring throws.
             string marketConfig = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
             if (!comPort.Open(DelayCalculator.ParseInt(marketConfig), DelayCalculator.ParseInt(SpeedCombo.Text))) return;
-            comPort.DiscardBuffers();
-            comPort.Write(DelayCalculator.HexToBytes(StringTable.StringTable.Get(22572)), false);
-            comPort.Write(packedBitmap, false);
-            comPort.Write(DelayCalculator.HexToBytes(StringTable.StringTable.Get(22592)), false);
-            comPort.Close();
+            try
+            {
+                comPort.DiscardBuffers();
+                comPort.Write(DelayCalculator.HexToBytes(StringTable.StringTable.Get(22572)), false);
+                comPort.Write(packedBitmap, false);
+                comPort.Write(DelayCalculator.HexToBytes(StringTable.StringTable.Get(22592)), false);
+            }
+            finally
+            {
+                comPort.Close();
+            }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -152,10 +158,9 @@ namespace VFD_Setup
 
             AllEnabled(false);
             string pns = "";
-            // Only the last four characters are sent, so a checked box needs at least four
-            // characters of text or Substring throws.
-            pns += (ExtraCheck1.Checked ? ConfigBox0.Text.Substring(ConfigBox0.Text.Length - 4) : "") + StringTable.StringTable.Get(22702);
-            pns += (ExtraCheck2.Checked ? ConfigBox1.Text.Substring(ConfigBox1.Text.Length - 4) : "") + StringTable.StringTable.Get(22702);
+            // Only the last four characters are sent; a shorter text is sent whole.
+            pns += (ExtraCheck1.Checked ? ConfigBox0.Text.Substring(Math.Max(0, ConfigBox0.Text.Length - 4)) : "") + StringTable.StringTable.Get(22702);
+            pns += (ExtraCheck2.Checked ? ConfigBox1.Text.Substring(Math.Max(0, ConfigBox1.Text.Length - 4)) : "") + StringTable.StringTable.Get(22702);
             for (int i = 2; i < pnsCheckBox.Length; i++)
             {
                 // An unchecked field leaves an empty slot, which SendConfigOverSerial skips

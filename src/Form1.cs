@@ -59,9 +59,16 @@ namespace VFD_Setup
                     // Controls stay locked while the dropped settings are written and read back.
                     AllEnabled(false);
                     IsReading = false;
-                    string text = System.IO.File.ReadAllText(file);
-                    if (!khuER06tW(text, "")) MessageBox.Show("Read Back values did not match.");
-                    loadedFilePath = FileList[i];
+                    try
+                    {
+                        string text = System.IO.File.ReadAllText(file);
+                        if (!khuER06tW(text, "")) MessageBox.Show("Read Back values did not match.");
+                        loadedFilePath = FileList[i];
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
                     AllEnabled(true);
                 }
                 else if (file.EndsWith(".cmd"))
@@ -133,8 +140,8 @@ namespace VFD_Setup
                     HadError = false;
 
                     // Empty lines were removed when the script was split. A 'B' line needs at
-                    // least three characters; a shorter one throws, and the silent catch ends the
-                    // script without "Complete".
+                    // least three characters; a shorter one throws, and the catch ends the script
+                    // with the error's message instead of "Complete".
                     switch (pLhmSOBEXN[i][0])
                     {
 
@@ -177,8 +184,10 @@ namespace VFD_Setup
                 GC.Collect();
                 MessageBox.Show("Complete");
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
             finally
             {
                 // This is guarded because the search may have found no buttons at all.

@@ -86,11 +86,14 @@ namespace VFD_Setup.Tests
             Click("Ai2HPDomrE");
             System.Threading.Thread.Sleep(100);
             Get<CheckBox>("ExtraCheck2").Checked = Get<CheckBox>("ExtraCheck4").Checked = false;
+            Get<TextBox>("ConfigBox0").Text = "12";
             Click("Ai2HPDomrE");
             string[] log = DisplayLog();
             Assert.Equal(new[] { "1d 50 01", "1d 50 02", "1d 50 03", "1d 50 04", "1d 50 05", "22 86", "1d 50 01", "1d 50 03", "1d 50 05", "22 86" },
                 log.Select(line => line.Length > 8 ? line.Substring(0, 8) : line));
             Assert.Equal("1d 50 04 56 46 44 33 32 30 33 32 2d 42 71", log[3]);
+            Assert.Equal("1d 50 01 31 32 71", log[6]);
+            Assert.True(Get<Button>("ProgramButton").Enabled);
             Assert.Empty(messages);
         }
 
@@ -158,6 +161,9 @@ namespace VFD_Setup.Tests
             Assert.Equal(new[] { "Read Back values did not match." }, messages);
             Assert.True(Get<Button>("ProgramButton").Enabled);
             File.Delete("settings.txt");
+            Run(() => Drop("settings.txt"));
+            Assert.Equal(2, messages.Count);
+            Assert.True(Get<Button>("ProgramButton").Enabled);
         }
 
         [Fact]
@@ -175,6 +181,11 @@ namespace VFD_Setup.Tests
             Assert.NotEqual("", Get<TextBox>("hexBox0").Text);
             buttons[1].PerformClick();
             Assert.Empty(form.Controls.Find("Custom", true));
+            File.WriteAllText("script.cmd", "B C\r\nB\r\nB G\r\n");
+            Drop("script.cmd");
+            Run(() => form.Controls.Find("Custom", true).Cast<Button>().First(button => button.Text == "Start").PerformClick());
+            Assert.Equal(2, messages.Count);
+            Assert.NotEqual("Complete", messages[1]);
             File.Delete("script.cmd");
         }
     }
