@@ -28,7 +28,7 @@ namespace Timing
         }
 
         /// <summary>The milliseconds of a script's "P ms" line.</summary>
-        public static int rTreL8x5Gm(string line)
+        public static int ParseDelay(string line)
         {
             return ParseInt(line);
         }

@@ -153,14 +153,14 @@ namespace VFD_Setup
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void ValidateAndSubmitSettings(object sender, EventArgs e)
         {
-            TextBox[] pnsTextBox = new TextBox[]{ConfigBox0, ConfigBox1, ConfigBox2, ConfigBox4, ConfigBox7};
+            TextBox[] pnsTextBox = new TextBox[]{ConfigBox1, ConfigBox2, ConfigBox3, ConfigBox4, ConfigBox5};
             CheckBox[] pnsCheckBox = new CheckBox[]{ExtraCheck1, ExtraCheck2, ExtraCheck3, ExtraCheck4, ExtraCheck5};
 
             AllEnabled(false);
             string pns = "";
             // Only the last four characters are sent; a shorter text is sent whole.
-            pns += (ExtraCheck1.Checked ? ConfigBox0.Text.Substring(Math.Max(0, ConfigBox0.Text.Length - 4)) : "") + StringTable.StringTable.Get(22702);
-            pns += (ExtraCheck2.Checked ? ConfigBox1.Text.Substring(Math.Max(0, ConfigBox1.Text.Length - 4)) : "") + StringTable.StringTable.Get(22702);
+            pns += (ExtraCheck1.Checked ? ConfigBox1.Text.Substring(Math.Max(0, ConfigBox1.Text.Length - 4)) : "") + StringTable.StringTable.Get(22702);
+            pns += (ExtraCheck2.Checked ? ConfigBox2.Text.Substring(Math.Max(0, ConfigBox2.Text.Length - 4)) : "") + StringTable.StringTable.Get(22702);
             for (int i = 2; i < pnsCheckBox.Length; i++)
             {
                 // An unchecked field leaves an empty slot, which SendConfigOverSerial skips
@@ -177,11 +177,11 @@ namespace VFD_Setup
         {
             // Needs a selected item, or ToString throws on null.
             string part = cmPartsOrder.SelectedItem.ToString();
-            ConfigBox0.Text = StringTable.StringTable.Get(19596);
-            ConfigBox1.Text = StringTable.StringTable.Get(22780);
-            ConfigBox2.Text = StringTable.StringTable.Get(22800) + (part.Contains(StringTable.StringTable.Get(19636)) ? StringTable.StringTable.Get(22834) : StringTable.StringTable.Get(22824));
+            ConfigBox1.Text = StringTable.StringTable.Get(19596);
+            ConfigBox2.Text = StringTable.StringTable.Get(22780);
+            ConfigBox3.Text = StringTable.StringTable.Get(22800) + (part.Contains(StringTable.StringTable.Get(19636)) ? StringTable.StringTable.Get(22834) : StringTable.StringTable.Get(22824));
             ConfigBox4.Text = part;
-            ConfigBox7.Text = StringTable.StringTable.Get(22844);
+            ConfigBox5.Text = StringTable.StringTable.Get(22844);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool SendConfigOverSerial(string pns)

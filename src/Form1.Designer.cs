@@ -23,7 +23,7 @@ namespace VFD_Setup
             this.SpeedCombo = new System.Windows.Forms.ComboBox();
             this.refreshButton = new System.Windows.Forms.Button();
             this.connectButton = new System.Windows.Forms.Button();
-            this.ComboCaption0 = new System.Windows.Forms.Label();
+            this.regionLabel = new System.Windows.Forms.Label();
             this.RegionCombo = new System.Windows.Forms.ComboBox();
             this.browseButton = new System.Windows.Forms.Button();
             this.settingsGroup = new System.Windows.Forms.GroupBox();
@@ -35,7 +35,7 @@ namespace VFD_Setup
             this.hexBox5 = new System.Windows.Forms.TextBox();
             this.hexBox6 = new System.Windows.Forms.TextBox();
             this.hexBox7 = new System.Windows.Forms.TextBox();
-            this.LalmYrsotA = new System.Windows.Forms.Button();
+            this.readButton = new System.Windows.Forms.Button();
             this.ProgramButton = new System.Windows.Forms.Button();
             this.loadButton = new System.Windows.Forms.Button();
             this.saveButton = new System.Windows.Forms.Button();
@@ -57,22 +57,22 @@ namespace VFD_Setup
             this.OffsetXScroll = new System.Windows.Forms.HScrollBar();
             this.OffsetYScroll = new System.Windows.Forms.HScrollBar();
             this.invertCheckBox = new System.Windows.Forms.CheckBox();
-            this.iGGH1HsRPC = new System.Windows.Forms.Button();
-            this.OXJmpolbiO = new System.Windows.Forms.Button();
+            this.uploadButton = new System.Windows.Forms.Button();
+            this.saveFrameButton = new System.Windows.Forms.Button();
             this.savedFramesList = new System.Windows.Forms.ListBox();
             this.rightGroupBox = new System.Windows.Forms.GroupBox();
             this.cmPartsOrder = new System.Windows.Forms.ComboBox();
-            this.ConfigBox0 = new System.Windows.Forms.TextBox();
             this.ConfigBox1 = new System.Windows.Forms.TextBox();
             this.ConfigBox2 = new System.Windows.Forms.TextBox();
+            this.ConfigBox3 = new System.Windows.Forms.TextBox();
             this.ConfigBox4 = new System.Windows.Forms.TextBox();
-            this.ConfigBox7 = new System.Windows.Forms.TextBox();
+            this.ConfigBox5 = new System.Windows.Forms.TextBox();
             this.ExtraCheck1 = new System.Windows.Forms.CheckBox();
             this.ExtraCheck2 = new System.Windows.Forms.CheckBox();
             this.ExtraCheck3 = new System.Windows.Forms.CheckBox();
             this.ExtraCheck4 = new System.Windows.Forms.CheckBox();
             this.ExtraCheck5 = new System.Windows.Forms.CheckBox();
-            this.Ai2HPDomrE = new System.Windows.Forms.Button();
+            this.writePartButton = new System.Windows.Forms.Button();
             this.sidePanel = new System.Windows.Forms.Panel();
             this.enableCheckBox = new System.Windows.Forms.CheckBox();
             this.repeatCheckBox = new System.Windows.Forms.CheckBox();
@@ -81,7 +81,7 @@ namespace VFD_Setup
             this.flashStatusLabel = new System.Windows.Forms.Label();
             this.modeLabel = new System.Windows.Forms.Label();
             this.statusLabel = new System.Windows.Forms.Label();
-            this.RyZPStoe0h = new System.Windows.Forms.Label();
+            this.debugInfoLabel = new System.Windows.Forms.Label();
             this.mainMenu.SuspendLayout();
             this.dynamicPanel.SuspendLayout();
             this.settingsGroup.SuspendLayout();
@@ -119,7 +119,7 @@ namespace VFD_Setup
             // 
             this.loadMenuItem.Name = "loadMenuItem";
             this.loadMenuItem.Text = "Load";
-            this.loadMenuItem.Click += new System.EventHandler(this.fpEMhe9hY);
+            this.loadMenuItem.Click += new System.EventHandler(this.LoadSettingsFile);
             // 
             // dynamicPanel
             // 
@@ -127,7 +127,7 @@ namespace VFD_Setup
             this.dynamicPanel.Controls.Add(this.SpeedCombo);
             this.dynamicPanel.Controls.Add(this.refreshButton);
             this.dynamicPanel.Controls.Add(this.connectButton);
-            this.dynamicPanel.Controls.Add(this.ComboCaption0);
+            this.dynamicPanel.Controls.Add(this.regionLabel);
             this.dynamicPanel.Controls.Add(this.RegionCombo);
             this.dynamicPanel.Controls.Add(this.browseButton);
             this.dynamicPanel.Controls.Add(this.settingsGroup);
@@ -166,14 +166,14 @@ namespace VFD_Setup
             this.connectButton.Location = new System.Drawing.Point(355, 4);
             this.connectButton.Name = "connectButton";
             this.connectButton.Text = "Connect";
-            this.connectButton.Click += new System.EventHandler(this.juunmqVFq);
+            this.connectButton.Click += new System.EventHandler(this.OnConnectClicked);
             // 
-            // ComboCaption0
+            // regionLabel
             // 
-            this.ComboCaption0.AutoSize = true;
-            this.ComboCaption0.Location = new System.Drawing.Point(440, 8);
-            this.ComboCaption0.Name = "ComboCaption0";
-            this.ComboCaption0.Text = "Region";
+            this.regionLabel.AutoSize = true;
+            this.regionLabel.Location = new System.Drawing.Point(440, 8);
+            this.regionLabel.Name = "regionLabel";
+            this.regionLabel.Text = "Region";
             // 
             // RegionCombo
             // 
@@ -186,7 +186,7 @@ namespace VFD_Setup
             this.browseButton.Location = new System.Drawing.Point(605, 4);
             this.browseButton.Name = "browseButton";
             this.browseButton.Text = "Browse";
-            this.browseButton.Click += new System.EventHandler(this.dGRioSCk6);
+            this.browseButton.Click += new System.EventHandler(this.ShowImageGroup);
             // 
             // settingsGroup
             // 
@@ -198,7 +198,7 @@ namespace VFD_Setup
             this.settingsGroup.Controls.Add(this.hexBox5);
             this.settingsGroup.Controls.Add(this.hexBox6);
             this.settingsGroup.Controls.Add(this.hexBox7);
-            this.settingsGroup.Controls.Add(this.LalmYrsotA);
+            this.settingsGroup.Controls.Add(this.readButton);
             this.settingsGroup.Controls.Add(this.ProgramButton);
             this.settingsGroup.Controls.Add(this.loadButton);
             this.settingsGroup.Controls.Add(this.saveButton);
@@ -234,12 +234,12 @@ namespace VFD_Setup
             this.hexBox7.Name = "hexBox7";
             this.hexBox7.Size = new System.Drawing.Size(26, 20);
             // 
-            // LalmYrsotA
+            // readButton
             // 
-            this.LalmYrsotA.Location = new System.Drawing.Point(10, 48);
-            this.LalmYrsotA.Name = "LalmYrsotA";
-            this.LalmYrsotA.Text = "Read";
-            this.LalmYrsotA.Click += new System.EventHandler(this.ReadDeviceSettings);
+            this.readButton.Location = new System.Drawing.Point(10, 48);
+            this.readButton.Name = "readButton";
+            this.readButton.Text = "Read";
+            this.readButton.Click += new System.EventHandler(this.ReadDeviceSettings);
             // 
             // ProgramButton
             // 
@@ -253,14 +253,14 @@ namespace VFD_Setup
             this.loadButton.Location = new System.Drawing.Point(170, 48);
             this.loadButton.Name = "loadButton";
             this.loadButton.Text = "Load";
-            this.loadButton.Click += new System.EventHandler(this.fpEMhe9hY);
+            this.loadButton.Click += new System.EventHandler(this.LoadSettingsFile);
             // 
             // saveButton
             // 
             this.saveButton.Location = new System.Drawing.Point(250, 48);
             this.saveButton.Name = "saveButton";
             this.saveButton.Text = "Save";
-            this.saveButton.Click += new System.EventHandler(this.KiNUqyrgD);
+            this.saveButton.Click += new System.EventHandler(this.SaveSettingsFile);
             // 
             // terminalGroup
             // 
@@ -367,8 +367,8 @@ namespace VFD_Setup
             this.AdvancedGroup.Controls.Add(this.OffsetXScroll);
             this.AdvancedGroup.Controls.Add(this.OffsetYScroll);
             this.AdvancedGroup.Controls.Add(this.invertCheckBox);
-            this.AdvancedGroup.Controls.Add(this.iGGH1HsRPC);
-            this.AdvancedGroup.Controls.Add(this.OXJmpolbiO);
+            this.AdvancedGroup.Controls.Add(this.uploadButton);
+            this.AdvancedGroup.Controls.Add(this.saveFrameButton);
             this.AdvancedGroup.Controls.Add(this.savedFramesList);
             this.AdvancedGroup.Location = new System.Drawing.Point(505, 35);
             this.AdvancedGroup.Name = "AdvancedGroup";
@@ -381,7 +381,7 @@ namespace VFD_Setup
             this.filePathTextBox.Location = new System.Drawing.Point(10, 20);
             this.filePathTextBox.Name = "filePathTextBox";
             this.filePathTextBox.Size = new System.Drawing.Size(320, 20);
-            this.filePathTextBox.TextChanged += new System.EventHandler(this.YkH1OdEMU);
+            this.filePathTextBox.TextChanged += new System.EventHandler(this.LoadImageFile);
             // 
             // previewBox
             // 
@@ -415,20 +415,20 @@ namespace VFD_Setup
             this.invertCheckBox.Text = "Invert";
             this.invertCheckBox.CheckedChanged += new System.EventHandler(this.cbDuplicate8bit_CheckedChanged);
             // 
-            // iGGH1HsRPC
+            // uploadButton
             // 
-            this.iGGH1HsRPC.Location = new System.Drawing.Point(90, 125);
-            this.iGGH1HsRPC.Name = "iGGH1HsRPC";
-            this.iGGH1HsRPC.Text = "Upload";
-            this.iGGH1HsRPC.Click += new System.EventHandler(this.FlashFirmwareClick);
+            this.uploadButton.Location = new System.Drawing.Point(90, 125);
+            this.uploadButton.Name = "uploadButton";
+            this.uploadButton.Text = "Upload";
+            this.uploadButton.Click += new System.EventHandler(this.FlashFirmwareClick);
             // 
-            // OXJmpolbiO
+            // saveFrameButton
             // 
-            this.OXJmpolbiO.Location = new System.Drawing.Point(170, 125);
-            this.OXJmpolbiO.Name = "OXJmpolbiO";
-            this.OXJmpolbiO.Size = new System.Drawing.Size(85, 23);
-            this.OXJmpolbiO.Text = "Save frame";
-            this.OXJmpolbiO.Click += new System.EventHandler(this.SaveCapturedFrame);
+            this.saveFrameButton.Location = new System.Drawing.Point(170, 125);
+            this.saveFrameButton.Name = "saveFrameButton";
+            this.saveFrameButton.Size = new System.Drawing.Size(85, 23);
+            this.saveFrameButton.Text = "Save frame";
+            this.saveFrameButton.Click += new System.EventHandler(this.SaveCapturedFrame);
             // 
             // savedFramesList
             // 
@@ -439,17 +439,17 @@ namespace VFD_Setup
             // rightGroupBox
             // 
             this.rightGroupBox.Controls.Add(this.cmPartsOrder);
-            this.rightGroupBox.Controls.Add(this.ConfigBox0);
-            this.rightGroupBox.Controls.Add(this.ExtraCheck1);
             this.rightGroupBox.Controls.Add(this.ConfigBox1);
-            this.rightGroupBox.Controls.Add(this.ExtraCheck2);
+            this.rightGroupBox.Controls.Add(this.ExtraCheck1);
             this.rightGroupBox.Controls.Add(this.ConfigBox2);
+            this.rightGroupBox.Controls.Add(this.ExtraCheck2);
+            this.rightGroupBox.Controls.Add(this.ConfigBox3);
             this.rightGroupBox.Controls.Add(this.ExtraCheck3);
             this.rightGroupBox.Controls.Add(this.ConfigBox4);
             this.rightGroupBox.Controls.Add(this.ExtraCheck4);
-            this.rightGroupBox.Controls.Add(this.ConfigBox7);
+            this.rightGroupBox.Controls.Add(this.ConfigBox5);
             this.rightGroupBox.Controls.Add(this.ExtraCheck5);
-            this.rightGroupBox.Controls.Add(this.Ai2HPDomrE);
+            this.rightGroupBox.Controls.Add(this.writePartButton);
             this.rightGroupBox.Location = new System.Drawing.Point(855, 35);
             this.rightGroupBox.Name = "rightGroupBox";
             this.rightGroupBox.Size = new System.Drawing.Size(230, 230);
@@ -463,25 +463,25 @@ namespace VFD_Setup
             this.cmPartsOrder.Size = new System.Drawing.Size(210, 21);
             this.cmPartsOrder.SelectedIndexChanged += new System.EventHandler(this.HandleDeviceSelected);
             // 
-            // ConfigBox0 .. ConfigBox7 and ExtraCheck1 .. ExtraCheck5
+            // ConfigBox1 .. ConfigBox5 and ExtraCheck1 .. ExtraCheck5
             // 
-            this.ConfigBox0.Location = new System.Drawing.Point(10, 50);
-            this.ConfigBox0.Name = "ConfigBox0";
-            this.ConfigBox0.Size = new System.Drawing.Size(180, 20);
+            this.ConfigBox1.Location = new System.Drawing.Point(10, 50);
+            this.ConfigBox1.Name = "ConfigBox1";
+            this.ConfigBox1.Size = new System.Drawing.Size(180, 20);
             this.ExtraCheck1.Checked = true;
             this.ExtraCheck1.Location = new System.Drawing.Point(200, 50);
             this.ExtraCheck1.Name = "ExtraCheck1";
             this.ExtraCheck1.Size = new System.Drawing.Size(20, 20);
-            this.ConfigBox1.Location = new System.Drawing.Point(10, 78);
-            this.ConfigBox1.Name = "ConfigBox1";
-            this.ConfigBox1.Size = new System.Drawing.Size(180, 20);
+            this.ConfigBox2.Location = new System.Drawing.Point(10, 78);
+            this.ConfigBox2.Name = "ConfigBox2";
+            this.ConfigBox2.Size = new System.Drawing.Size(180, 20);
             this.ExtraCheck2.Checked = true;
             this.ExtraCheck2.Location = new System.Drawing.Point(200, 78);
             this.ExtraCheck2.Name = "ExtraCheck2";
             this.ExtraCheck2.Size = new System.Drawing.Size(20, 20);
-            this.ConfigBox2.Location = new System.Drawing.Point(10, 106);
-            this.ConfigBox2.Name = "ConfigBox2";
-            this.ConfigBox2.Size = new System.Drawing.Size(180, 20);
+            this.ConfigBox3.Location = new System.Drawing.Point(10, 106);
+            this.ConfigBox3.Name = "ConfigBox3";
+            this.ConfigBox3.Size = new System.Drawing.Size(180, 20);
             this.ExtraCheck3.Checked = true;
             this.ExtraCheck3.Location = new System.Drawing.Point(200, 106);
             this.ExtraCheck3.Name = "ExtraCheck3";
@@ -493,20 +493,20 @@ namespace VFD_Setup
             this.ExtraCheck4.Location = new System.Drawing.Point(200, 134);
             this.ExtraCheck4.Name = "ExtraCheck4";
             this.ExtraCheck4.Size = new System.Drawing.Size(20, 20);
-            this.ConfigBox7.Location = new System.Drawing.Point(10, 162);
-            this.ConfigBox7.Name = "ConfigBox7";
-            this.ConfigBox7.Size = new System.Drawing.Size(180, 20);
+            this.ConfigBox5.Location = new System.Drawing.Point(10, 162);
+            this.ConfigBox5.Name = "ConfigBox5";
+            this.ConfigBox5.Size = new System.Drawing.Size(180, 20);
             this.ExtraCheck5.Checked = true;
             this.ExtraCheck5.Location = new System.Drawing.Point(200, 162);
             this.ExtraCheck5.Name = "ExtraCheck5";
             this.ExtraCheck5.Size = new System.Drawing.Size(20, 20);
             // 
-            // Ai2HPDomrE
+            // writePartButton
             // 
-            this.Ai2HPDomrE.Location = new System.Drawing.Point(10, 195);
-            this.Ai2HPDomrE.Name = "Ai2HPDomrE";
-            this.Ai2HPDomrE.Text = "Write";
-            this.Ai2HPDomrE.Click += new System.EventHandler(this.ValidateAndSubmitSettings);
+            this.writePartButton.Location = new System.Drawing.Point(10, 195);
+            this.writePartButton.Name = "writePartButton";
+            this.writePartButton.Text = "Write";
+            this.writePartButton.Click += new System.EventHandler(this.ValidateAndSubmitSettings);
             // 
             // sidePanel
             // 
@@ -517,7 +517,7 @@ namespace VFD_Setup
             this.sidePanel.Controls.Add(this.flashStatusLabel);
             this.sidePanel.Controls.Add(this.modeLabel);
             this.sidePanel.Controls.Add(this.statusLabel);
-            this.sidePanel.Controls.Add(this.RyZPStoe0h);
+            this.sidePanel.Controls.Add(this.debugInfoLabel);
             this.sidePanel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.sidePanel.Name = "sidePanel";
             this.sidePanel.Size = new System.Drawing.Size(1100, 40);
@@ -568,11 +568,11 @@ namespace VFD_Setup
             this.statusLabel.Location = new System.Drawing.Point(760, 12);
             this.statusLabel.Name = "statusLabel";
             // 
-            // RyZPStoe0h
+            // debugInfoLabel
             // 
-            this.RyZPStoe0h.AutoSize = true;
-            this.RyZPStoe0h.Location = new System.Drawing.Point(860, 12);
-            this.RyZPStoe0h.Name = "RyZPStoe0h";
+            this.debugInfoLabel.AutoSize = true;
+            this.debugInfoLabel.Location = new System.Drawing.Point(860, 12);
+            this.debugInfoLabel.Name = "debugInfoLabel";
             // 
             // Form1
             // 
@@ -609,7 +609,7 @@ namespace VFD_Setup
         private System.Windows.Forms.ComboBox SpeedCombo;
         private System.Windows.Forms.Button refreshButton;
         private System.Windows.Forms.Button connectButton;
-        private System.Windows.Forms.Label ComboCaption0;
+        private System.Windows.Forms.Label regionLabel;
         private System.Windows.Forms.ComboBox RegionCombo;
         private System.Windows.Forms.Button browseButton;
         private System.Windows.Forms.GroupBox settingsGroup;
@@ -621,7 +621,7 @@ namespace VFD_Setup
         private System.Windows.Forms.TextBox hexBox5;
         private System.Windows.Forms.TextBox hexBox6;
         private System.Windows.Forms.TextBox hexBox7;
-        private System.Windows.Forms.Button LalmYrsotA;
+        private System.Windows.Forms.Button readButton;
         private System.Windows.Forms.Button ProgramButton;
         private System.Windows.Forms.Button loadButton;
         private System.Windows.Forms.Button saveButton;
@@ -643,22 +643,22 @@ namespace VFD_Setup
         private System.Windows.Forms.HScrollBar OffsetXScroll;
         private System.Windows.Forms.HScrollBar OffsetYScroll;
         private System.Windows.Forms.CheckBox invertCheckBox;
-        private System.Windows.Forms.Button iGGH1HsRPC;
-        private System.Windows.Forms.Button OXJmpolbiO;
+        private System.Windows.Forms.Button uploadButton;
+        private System.Windows.Forms.Button saveFrameButton;
         private System.Windows.Forms.ListBox savedFramesList;
         private System.Windows.Forms.GroupBox rightGroupBox;
         private System.Windows.Forms.ComboBox cmPartsOrder;
-        private System.Windows.Forms.TextBox ConfigBox0;
         private System.Windows.Forms.TextBox ConfigBox1;
         private System.Windows.Forms.TextBox ConfigBox2;
+        private System.Windows.Forms.TextBox ConfigBox3;
         private System.Windows.Forms.TextBox ConfigBox4;
-        private System.Windows.Forms.TextBox ConfigBox7;
+        private System.Windows.Forms.TextBox ConfigBox5;
         private System.Windows.Forms.CheckBox ExtraCheck1;
         private System.Windows.Forms.CheckBox ExtraCheck2;
         private System.Windows.Forms.CheckBox ExtraCheck3;
         private System.Windows.Forms.CheckBox ExtraCheck4;
         private System.Windows.Forms.CheckBox ExtraCheck5;
-        private System.Windows.Forms.Button Ai2HPDomrE;
+        private System.Windows.Forms.Button writePartButton;
         private System.Windows.Forms.Panel sidePanel;
         private System.Windows.Forms.CheckBox enableCheckBox;
         private System.Windows.Forms.CheckBox repeatCheckBox;
@@ -667,6 +667,6 @@ namespace VFD_Setup
         private System.Windows.Forms.Label flashStatusLabel;
         private System.Windows.Forms.Label modeLabel;
         private System.Windows.Forms.Label statusLabel;
-        private System.Windows.Forms.Label RyZPStoe0h;
+        private System.Windows.Forms.Label debugInfoLabel;
     }
 }

@@ -15,7 +15,7 @@ namespace VFD_Setup
         TextBox[] HexInputBoxes;
         bool IsReading, HadError, SkipFirstBank, panelShifted;
         string loadedFilePath, lastPortList, statusMessage;
-        string[] pLhmSOBEXN, portNames, portLabels, portCodes, portStatusFlags, knownPorts;
+        string[] scriptLines, portNames, portLabels, portCodes, portStatusFlags, knownPorts;
         byte[] imgLoadBytes, pixelBuffer, packedBitmap;
         int minimumStride, rowLimit;
         Bitmap sourceBitmap;
@@ -51,7 +51,7 @@ namespace VFD_Setup
                 // Extension checks are case-sensitive, so ".DMF" is ignored.
                 if (file.EndsWith(".dmf") || file.EndsWith(".dmc"))
                 {
-                    dGRioSCk6(browseButton, null);
+                    ShowImageGroup(browseButton, null);
                     filePathTextBox.Text = FileList[i];
                 }
                 else if (file.EndsWith(".txt"))
@@ -62,7 +62,7 @@ namespace VFD_Setup
                     try
                     {
                         string text = System.IO.File.ReadAllText(file);
-                        if (!khuER06tW(text, "")) MessageBox.Show("Read Back values did not match.");
+                        if (!WriteAndReadSettings(text, "")) MessageBox.Show("Read Back values did not match.");
                         loadedFilePath = FileList[i];
                     }
                     catch (Exception ex)
@@ -96,7 +96,7 @@ namespace VFD_Setup
                     exit.BringToFront();
                     // Only CRLF separates script lines.
                     string[] splitter = { "\r\n" };
-                    pLhmSOBEXN = System.IO.File.ReadAllText(file).Split(splitter,StringSplitOptions.RemoveEmptyEntries);
+                    scriptLines = System.IO.File.ReadAllText(file).Split(splitter,StringSplitOptions.RemoveEmptyEntries);
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace VFD_Setup
             }
             try
             {
-                for (int i = 0; i < pLhmSOBEXN.Length; i++)
+                for (int i = 0; i < scriptLines.Length; i++)
                 {
                     if (HadError)
                     {
@@ -142,21 +142,21 @@ namespace VFD_Setup
                     // Empty lines were removed when the script was split. A 'B' line needs at
                     // least three characters; a shorter one throws, and the catch ends the script
                     // with the error's message instead of "Complete".
-                    switch (pLhmSOBEXN[i][0])
+                    switch (scriptLines[i][0])
                     {
 
                         case 'B':
-                            switch (pLhmSOBEXN[i][2])
+                            switch (scriptLines[i][2])
                             {
                                 case 'G':
                                     ReadDeviceSettings(null, null);
                                     break;
                                 case 'I':
-                                    dGRioSCk6(browseButton, null);
-                                    YkH1OdEMU(null, null);
+                                    ShowImageGroup(browseButton, null);
+                                    LoadImageFile(null, null);
                                     break;
                                 case 'C':
-                                    juunmqVFq(null, null);
+                                    OnConnectClicked(null, null);
                                     break;
                                 case 'F':
                                     FlashFirmwareFromFile(null, null);
@@ -165,7 +165,7 @@ namespace VFD_Setup
                                     RunProgramming(null, null);
                                     break;
                                 case 'L':
-                                    fpEMhe9hY(null, null);
+                                    LoadSettingsFile(null, null);
                                     break;
                                 default:
                                     break;
@@ -174,7 +174,7 @@ namespace VFD_Setup
                         case 'P':
                             // The delay comes from the whole line and blocks the UI thread while
                             // it runs.
-                            int sleep = Timing.DelayCalculator.rTreL8x5Gm(pLhmSOBEXN[i]);
+                            int sleep = Timing.DelayCalculator.ParseDelay(scriptLines[i]);
                             Thread.Sleep(sleep);
                             break;
                         default:
@@ -204,8 +204,8 @@ namespace VFD_Setup
         {
             if (e.Control)
             {
-                if (e.KeyCode == Keys.S) KiNUqyrgD(null, null);
-                else if (e.KeyCode == Keys.L) fpEMhe9hY(loadButton, null);
+                if (e.KeyCode == Keys.S) SaveSettingsFile(null, null);
+                else if (e.KeyCode == Keys.L) LoadSettingsFile(loadButton, null);
                 else if (e.KeyCode == Keys.Q) Form1Close(null, null);
                 else if (e.KeyCode == Keys.W) Form1Close(null, null);
 
@@ -213,10 +213,10 @@ namespace VFD_Setup
         }
         #endregion
         #region debug mode
-        public void RDmodeset()
+        public void ApplyDebugMode()
         {
-            enableCheckBox.Visible = repeatCheckBox.Visible = RyZPStoe0h.Visible = runButton.Visible = ProgramButton.Visible = advancedMode;
-            modeLabel.Visible = Ai2HPDomrE.Visible = statusLabel.Visible = mainMenu.Visible = advancedMode;
+            enableCheckBox.Visible = repeatCheckBox.Visible = debugInfoLabel.Visible = runButton.Visible = ProgramButton.Visible = advancedMode;
+            modeLabel.Visible = writePartButton.Visible = statusLabel.Visible = mainMenu.Visible = advancedMode;
             // KeyPreview lets the form see shortcut keys before the focused control does.
             KeyPreview = advancedMode;
             sidePanel.Visible = advancedMode;
@@ -241,12 +241,12 @@ namespace VFD_Setup
         # endregion
         public void AllEnabled(bool state)
         {
-            refreshButton.Enabled = connectButton.Enabled = LalmYrsotA.Enabled = loadButton.Enabled = saveButton.Enabled = Ai2HPDomrE.Enabled = PortCombo.Enabled = SpeedCombo.Enabled = state;
+            refreshButton.Enabled = connectButton.Enabled = readButton.Enabled = loadButton.Enabled = saveButton.Enabled = writePartButton.Enabled = PortCombo.Enabled = SpeedCombo.Enabled = state;
             // DoEvents between groups lets the UI repaint, but queued clicks can also run here.
             System.Windows.Forms.Application.DoEvents();
-            sendButton.Enabled = clearButton.Enabled = browseButton.Enabled = iGGH1HsRPC.Enabled = ProgramButton.Enabled = runButton.Enabled = ConnectButton.Enabled = resetButton.Enabled = state;
+            sendButton.Enabled = clearButton.Enabled = browseButton.Enabled = uploadButton.Enabled = ProgramButton.Enabled = runButton.Enabled = ConnectButton.Enabled = resetButton.Enabled = state;
             System.Windows.Forms.Application.DoEvents();
-            OXJmpolbiO.Enabled = state;
+            saveFrameButton.Enabled = state;
             loadMenuItem.Enabled = optionsMenuItem.Enabled = state;
             System.Windows.Forms.Application.DoEvents();
 
@@ -276,7 +276,7 @@ namespace VFD_Setup
             // to probing.
             if (pos == 0)
             {
-                PortTools.jFek93e8AptFcamOgE serial = new PortTools.jFek93e8AptFcamOgE();
+                PortTools.PortProbe serial = new PortTools.PortProbe();
                 for (int i = 0; i < portNames.Length; i++)
                 {
                     try
@@ -284,8 +284,8 @@ namespace VFD_Setup
                         string status = portStatusFlags[i];
                         // Ports whose entry ends in '\a' are never probed.
                         if (status[status.Length - 1] == '\a') continue;
-                        serial.SROTwQmKKM(portNames[i], 9600);
-                        if ((serial.Kdn4HG0TUP()))
+                        serial.Open(portNames[i], 9600);
+                        if ((serial.DisplayAnswers()))
                         {
                             pos = i;
                             break;
@@ -296,7 +296,7 @@ namespace VFD_Setup
                     {
                         // The port is closed after every probe attempt, whether it succeeds, fails
                         // or throws.
-                        serial.AXrTg1Dkg7();
+                        serial.Close();
                     }
                 }
             }
@@ -310,7 +310,7 @@ namespace VFD_Setup
             if (lastPortList != ports)
             {
                 lastPortList = ports;
-                string[] portsList = PortData.PortCatalog.iyiTnPsZhx();
+                string[] portsList = PortData.PortCatalog.ListPorts();
                 int size = portsList.Length;
                 portCodes = null;
                 portLabels = portNames = portStatusFlags = null;
@@ -346,8 +346,8 @@ namespace VFD_Setup
                 string str = PortCombo.SelectedItem.ToString();
                 // A trailing '\a' on the entry hides the region selector and sets SkipFirstBank.
                 SkipFirstBank = str[str.Length - 1] == '\a';
-                ComboCaption0.Visible = RegionCombo.Visible = !SkipFirstBank;
-                r8Ib4wSLEV(str);
+                regionLabel.Visible = RegionCombo.Visible = !SkipFirstBank;
+                SelectPartForPort(str);
             }
         }
         private void OnSlideTick(object sender, EventArgs e)
@@ -386,11 +386,11 @@ namespace VFD_Setup
         {
             Close();
         }
-        private void juunmqVFq(object sender, EventArgs e)
+        private void OnConnectClicked(object sender, EventArgs e)
         {
             SelectPort("");
         }
-        private void r8Ib4wSLEV(string entry)
+        private void SelectPartForPort(string entry)
         {
             setMarketByPartNumber(entry);
         }
@@ -426,7 +426,7 @@ namespace VFD_Setup
         /// Writes the settings bytes in text (unless IsReading), then reads the device's settings
         /// into HexInputBoxes. True when reading, or when the bytes read back equal those written.
         /// </summary>
-        private bool khuER06tW(string text, string source)
+        private bool WriteAndReadSettings(string text, string source)
         {
             PortTools.SerialPortLink comPort = new PortTools.SerialPortLink();
             try
@@ -456,21 +456,21 @@ namespace VFD_Setup
         private void ReadDeviceSettings(object sender, EventArgs e)
         {
             IsReading = true;
-            khuER06tW("", "");
+            WriteAndReadSettings("", "");
             IsReading = false;
         }
         private void RunProgramming(object sender, EventArgs e)
         {
             AllEnabled(false);
             IsReading = false;
-            if (!khuER06tW(SettingsText(), "")) MessageBox.Show("Read Back values did not match.");
+            if (!WriteAndReadSettings(SettingsText(), "")) MessageBox.Show("Read Back values did not match.");
             AllEnabled(true);
         }
         private string SettingsText()
         {
             return string.Join(" ", HexInputBoxes.Select(box => box.Text));
         }
-        private void fpEMhe9hY(object sender, EventArgs e)
+        private void LoadSettingsFile(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Filter = "*.txt|*.txt";
@@ -479,7 +479,7 @@ namespace VFD_Setup
             for (int i = 0; i < HexInputBoxes.Length && i < values.Length; i++) HexInputBoxes[i].Text = values[i];
             loadedFilePath = dialog.FileName;
         }
-        private void KiNUqyrgD(object sender, EventArgs e)
+        private void SaveSettingsFile(object sender, EventArgs e)
         {
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.Filter = "*.txt|*.txt";
@@ -492,7 +492,7 @@ namespace VFD_Setup
         }
         #endregion
         #region Image
-        private void dGRioSCk6(object sender, EventArgs e)
+        private void ShowImageGroup(object sender, EventArgs e)
         {
             AdvancedGroup.Visible = true;
         }
@@ -500,7 +500,7 @@ namespace VFD_Setup
         /// Loads the image named in filePathTextBox as one byte a pixel, 0x00 dark else 0xff, rows
         /// at least 320 apart. A path that does not load changes nothing.
         /// </summary>
-        private void YkH1OdEMU(object sender, EventArgs e)
+        private void LoadImageFile(object sender, EventArgs e)
         {
             Bitmap image;
             try

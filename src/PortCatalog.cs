@@ -9,7 +9,7 @@ namespace PortData
         /// One entry per serial port, "label#code NAME ", as OnPortsRefresh cuts it. The device
         /// behind a port is not identified here, so every label is "-Select Port-".
         /// </summary>
-        public static string[] iyiTnPsZhx()
+        public static string[] ListPorts()
         {
             return SerialPort.GetPortNames().Select(name => "-Select Port-#00000000 " + name + " ").ToArray();
         }

@@ -28,7 +28,7 @@ namespace PortTools
             return Open("COM" + port, baud);
         }
 
-        protected bool Open(string name, int baud)
+        public bool Open(string name, int baud)
         {
             try
             {
@@ -95,24 +95,14 @@ namespace PortTools
     }
 
     /// <summary>Probes a port by name for the display.</summary>
-    public class jFek93e8AptFcamOgE : SerialPortLink
+    public class PortProbe : SerialPortLink
     {
-        public bool SROTwQmKKM(string name, int baud)
-        {
-            return Open(name, baud);
-        }
-
         /// <summary>True when the display answers the status command with 0xaa within 500 ms.</summary>
-        public bool Kdn4HG0TUP()
+        public bool DisplayAnswers()
         {
             DiscardBuffers();
             Write(CommandBytes.StatusCommand, false);
             return Read(1, 500)[0] == 0xaa;
-        }
-
-        public void AXrTg1Dkg7()
-        {
-            Close();
         }
     }
 }

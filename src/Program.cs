@@ -10,7 +10,7 @@ namespace VFD_Setup
         {
             Form1 form = new Form1();
             form.advancedMode = args.Length > 0 && args[0] == "debug";
-            form.RDmodeset();
+            form.ApplyDebugMode();
             Application.Run(form);
         }
     }

@@ -26,7 +26,7 @@ namespace VFD_Setup.Tests
             Directory.SetCurrentDirectory(Path.GetDirectoryName(LogPath));
             form = new Form1();
             form.advancedMode = true;
-            form.RDmodeset();
+            form.ApplyDebugMode();
             form.Show();
             Application.DoEvents();
             Thread.Sleep(100);

@@ -39,7 +39,7 @@ namespace VFD_Setup.Tests
             Assert.True(IsBlack(preview.Image, 5, 6) && IsBlack(preview.Image, 14, 15));
             Assert.False(IsBlack(preview.Image, 4, 6) || IsBlack(preview.Image, 5, 16) || IsBlack(preview.Image, 15, 15));
 
-            Click("iGGH1HsRPC");
+            Click("uploadButton");
             // Columns 5 to 14 hold rows 6 to 15: rows 15..8 fill the third byte, rows 7 and 6 the
             // top bits of the fourth.
             byte[] packed = new byte[1280];
@@ -50,8 +50,8 @@ namespace VFD_Setup.Tests
             }
             Assert.Equal(new[] { "22 72 " + string.Join(" ", packed.Select(b => b.ToString("x2"))) + " 22 92" }, DisplayLog());
 
-            Click("OXJmpolbiO");
-            Click("OXJmpolbiO");
+            Click("saveFrameButton");
+            Click("saveFrameButton");
             Assert.Equal(new object[] { "22634000000", "22634000001" }, Get<ListBox>("savedFramesList").Items.Cast<object>());
             using (Bitmap saved = new Bitmap("226542263400000022690"))
                 Assert.True(IsBlack(saved, 5, 6) && !IsBlack(saved, 4, 6));
@@ -81,13 +81,13 @@ namespace VFD_Setup.Tests
         [Fact]
         public void PartFieldsAreFilledWrittenAndAcknowledged()
         {
-            Call("r8Ib4wSLEV", "entry VFD32032-B");
+            Call("SelectPartForPort", "entry VFD32032-B");
             Assert.Equal("VFD32032-B", Get<TextBox>("ConfigBox4").Text);
-            Click("Ai2HPDomrE");
+            Click("writePartButton");
             System.Threading.Thread.Sleep(100);
             Get<CheckBox>("ExtraCheck2").Checked = Get<CheckBox>("ExtraCheck4").Checked = false;
-            Get<TextBox>("ConfigBox0").Text = "12";
-            Click("Ai2HPDomrE");
+            Get<TextBox>("ConfigBox1").Text = "12";
+            Click("writePartButton");
             string[] log = DisplayLog();
             Assert.Equal(new[] { "1d 50 01", "1d 50 02", "1d 50 03", "1d 50 04", "1d 50 05", "22 86", "1d 50 01", "1d 50 03", "1d 50 05", "22 86" },
                 log.Select(line => line.Length > 8 ? line.Substring(0, 8) : line));
@@ -102,9 +102,9 @@ namespace VFD_Setup.Tests
         {
             WithoutDisplay(() =>
             {
-                Click("Ai2HPDomrE");
+                Click("writePartButton");
                 Get<CheckBox>("ExtraCheck3").Checked = false;
-                Click("Ai2HPDomrE");
+                Click("writePartButton");
             });
             Assert.Equal(new[] { "22712" }, messages);
         }
@@ -144,7 +144,7 @@ namespace VFD_Setup.Tests
             for (int i = 0; i < 8; i++) boxes[i].Text = "0" + (i + 1);
             Click("ProgramButton");
             foreach (TextBox box in boxes) box.Text = "";
-            Click("LalmYrsotA");
+            Click("readButton");
             Assert.Equal(new[] { "01", "02", "03", "04", "05", "06", "07", "08" }, boxes.Select(box => box.Text));
             Assert.Equal(new[] { "1d 57 01 02 03 04 05 06 07 08", "1d 52", "1d 52" }, DisplayLog());
             Assert.Empty(messages);
