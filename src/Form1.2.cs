@@ -14,7 +14,7 @@ namespace VFD_Setup
         /// 9920 is 31 * 320, the start of the last row of a 320-wide, 32-row buffer; 1280 bytes
         /// hold 320 * 32 = 10240 one-bit pixels.
         /// </summary>
-        const int winWidth = 320, winStart10 = 9920, packedSize = 1280;
+        const int winWidth = 320, lastRowStart = 9920, packedSize = 1280;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void RenderThresholdPreview(object sender, ScrollEventArgs e)
@@ -25,7 +25,7 @@ namespace VFD_Setup
             int x, y, src;
             // Pre-fill with white so rows below rowLimit show blank instead of the previous image.
             for (x = 0; x < pixelBuffer.Length; x++) pixelBuffer[x] = 0xff;
-            int rawWidth = minimumStride < 320 ? 320 : minimumStride;
+            int rawWidth = imageWidth < 320 ? 320 : imageWidth;
             for (y = winstart_y, src = 0; y < rowLimit; y++)
             {
                 int yy = y * rawWidth;
@@ -46,7 +46,7 @@ namespace VFD_Setup
         private void PackBitmapToBuffer()
         {
             byte[] mask = new byte[] { 0x01, 0x02, 0x04, 0x08, 0x10, 0x20, 0x40, 0x80 };
-            int startx = winWidth, starty = winStart10;
+            int startx = winWidth, starty = lastRowStart;
             for (int i = 0; i < packedBitmap.Length; i++) packedBitmap[i] = 0x00;
             int j = 0;
             // Each pass of j packs one column, bottom row first, into four bytes with the bottom
@@ -88,21 +88,21 @@ namespace VFD_Setup
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        void cbDuplicate8bit_CheckedChanged(object sender, EventArgs e)
+        void OnInvertChanged(object sender, EventArgs e)
         {
             RenderThresholdPreview(null,null);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void FlashFirmwareClick(object sender, EventArgs e)
+        private void UploadImage(object sender, EventArgs e)
         {
             // Packs first so the upload matches the current preview.
             PackBitmapToBuffer();
             SerialPortLink comPort = new SerialPortLink();
             // The port text must contain a space; the number before it is the port. Without a
             // space, Substring throws.
-            string marketConfig = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
-            if (!comPort.Open(DelayCalculator.ParseInt(marketConfig), DelayCalculator.ParseInt(SpeedCombo.Text))) return;
+            string portText = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
+            if (!comPort.Open(DelayCalculator.ParseInt(portText), DelayCalculator.ParseInt(SpeedCombo.Text))) return;
             try
             {
                 comPort.DiscardBuffers();
@@ -151,7 +151,7 @@ namespace VFD_Setup
         }
 		
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        void ValidateAndSubmitSettings(object sender, EventArgs e)
+        void WritePartFields(object sender, EventArgs e)
         {
             TextBox[] pnsTextBox = new TextBox[]{ConfigBox1, ConfigBox2, ConfigBox3, ConfigBox4, ConfigBox5};
             CheckBox[] pnsCheckBox = new CheckBox[]{ExtraCheck1, ExtraCheck2, ExtraCheck3, ExtraCheck4, ExtraCheck5};
@@ -186,20 +186,20 @@ namespace VFD_Setup
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool SendConfigOverSerial(string pns)
         {
-            byte[][] modelPartNumber = new byte[][] { CommandBytes.Field1Command, CommandBytes.Field2Command, CommandBytes.Field3Command, CommandBytes.Field4Command, CommandBytes.Field5Command };
+            byte[][] fieldCommands = new byte[][] { CommandBytes.Field1Command, CommandBytes.Field2Command, CommandBytes.Field3Command, CommandBytes.Field4Command, CommandBytes.Field5Command };
             SerialPortLink comPort = new SerialPortLink();
             try
             {
                 string[] chPns = new string[]{ StringTable.StringTable.Get(22702) };
                 // Five fields each end in a separator, so Split yields six parts with an empty
-                // last one; that part is skipped, so modelPartNumber is only indexed 0 to 4.
+                // last one; that part is skipped, so fieldCommands is only indexed 0 to 4.
                 string[] arrPns = pns.Split(chPns, StringSplitOptions.None);
-                string marketConfig = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
-                if (!comPort.Open(DelayCalculator.ParseInt(marketConfig), DelayCalculator.ParseInt(SpeedCombo.Text))) return false;
+                string portText = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
+                if (!comPort.Open(DelayCalculator.ParseInt(portText), DelayCalculator.ParseInt(SpeedCombo.Text))) return false;
                 comPort.DiscardBuffers();
                 if (arrPns[0] != "")
                 {
-                    comPort.Write(modelPartNumber[0], false);
+                    comPort.Write(fieldCommands[0], false);
                     byte[] pn = Encoding.ASCII.GetBytes(arrPns[0]);
                     comPort.Write(pn, false);
                     comPort.Write(DelayCalculator.HexToBytes(StringTable.StringTable.Get(718)), false);
@@ -210,7 +210,7 @@ namespace VFD_Setup
                 }
                 if (arrPns[1] != "")
                 {
-                    comPort.Write(modelPartNumber[1], false);
+                    comPort.Write(fieldCommands[1], false);
                     byte[] pn = Encoding.ASCII.GetBytes(arrPns[1]);
                     comPort.Write(pn, false);
                     comPort.Write(DelayCalculator.HexToBytes(StringTable.StringTable.Get(718)), false);
@@ -221,7 +221,7 @@ namespace VFD_Setup
                 {
                     if (arrPns[i] != "")
                     {
-                        comPort.Write(modelPartNumber[i], false);
+                        comPort.Write(fieldCommands[i], false);
                         comPort.Write(Encoding.ASCII.GetBytes(arrPns[i]), false);
                         comPort.Write(DelayCalculator.HexToBytes(StringTable.StringTable.Get(718)), false);
                         comPort.WaitForData(1, 1000);
@@ -243,7 +243,7 @@ namespace VFD_Setup
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void setMarketByPartNumber(string partNumber)
+        private void SelectPartByNumber(string partNumber)
         {
             string pnExisting = cmPartsOrder.SelectedItem.ToString();
             // An empty part number, or one already selected, changes nothing.
@@ -255,8 +255,8 @@ namespace VFD_Setup
             pn = pn == "" ? DelayCalculator.MatchPartNumber(PortCombo.SelectedItem.ToString()) : pn;
             if (pn == pnExisting) return;
             if (pn != "") partNumber = pn; else return;
-            for (int i = 0; i < knownPorts.Length; i++)
-                if (partNumber.Contains(knownPorts[i]))
+            for (int i = 0; i < partNumbers.Length; i++)
+                if (partNumber.Contains(partNumbers[i]))
                 {
                     cmPartsOrder.SelectedIndex = i;
                     return;
@@ -268,9 +268,9 @@ namespace VFD_Setup
             loopCheckBox.Checked = false;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        void SyncHexInputVisibility(object sender, EventArgs e)
+        void SyncCodePageVisibility(object sender, EventArgs e)
         {
-            codePageTextBox.Visible = hexModeCheckBox.Checked;
+            codePageTextBox.Visible = textModeCheckBox.Checked;
         }
 		
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -288,7 +288,7 @@ namespace VFD_Setup
                 try
                 {
                     string hexText;
-                    if (!hexModeCheckBox.Checked)
+                    if (!textModeCheckBox.Checked)
                     {
                         hexText = inputTextBox.Text.ToUpper().Replace(StringTable.StringTable.Get(22914), "").Replace(StringTable.StringTable.Get(464), "").Replace(StringTable.StringTable.Get(450), "");
                         for (int i = 0; i < hexText.Length; i++)
@@ -378,134 +378,134 @@ namespace VFD_Setup
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RunSecondaryCommand(object sender, System.EventArgs e)
         {
-            bool isAscii = hexModeCheckBox.Checked;
+            bool isAscii = textModeCheckBox.Checked;
             string pck = inputTextBox.Text;
             // The fixed command is sent as hex, then the user's text and mode are restored.
             inputTextBox.Text = StringTable.StringTable.Get(21996);
-            hexModeCheckBox.Checked = false;
+            textModeCheckBox.Checked = false;
             ConvertAndAppendOutput(null, null);
-            hexModeCheckBox.Checked = isAscii;
+            textModeCheckBox.Checked = isAscii;
             inputTextBox.Text = pck;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RunResetCommand(object sender, EventArgs e)
         {
-            bool isAscii = hexModeCheckBox.Checked;
+            bool isAscii = textModeCheckBox.Checked;
             string pck = inputTextBox.Text;
             // Same swap-and-restore as RunSecondaryCommand, with the reset command.
             inputTextBox.Text = StringTable.StringTable.Get(536);
-            hexModeCheckBox.Checked = false;
+            textModeCheckBox.Checked = false;
             ConvertAndAppendOutput(null, null);
-            hexModeCheckBox.Checked = isAscii;
+            textModeCheckBox.Checked = isAscii;
             inputTextBox.Text = pck;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void FlashFirmwareFromFile(object sender, EventArgs e)
         {
-            bool allOK = false;
+            bool flashFailed = false;
             byte[] bytes = null;
-            SerialPortLink FLASHbin = new SerialPortLink();
+            SerialPortLink flashPort = new SerialPortLink();
 
             try
             {
                 AllEnabled(false);
-                string[] FLASHbinPath = new string[] { "", "", "", "", "" };
-                bool fwFlashExist = System.IO.Directory.Exists(Application.StartupPath + StringTable.StringTable.Get(20690));
+                string[] firmwarePath = new string[] { "", "", "", "", "" };
+                bool firmwareFolderExists = System.IO.Directory.Exists(Application.StartupPath + StringTable.StringTable.Get(20690));
                 // The dialog is skipped only when enableCheckBox is checked or the firmware folder
                 // is missing, and no file in the startup folder matches the pattern.
-                if (!((enableCheckBox.Checked || !fwFlashExist) && System.IO.Directory.GetFiles(Application.StartupPath, StringTable.StringTable.Get(20712)).Length <= 0))
+                if (!((enableCheckBox.Checked || !firmwareFolderExists) && System.IO.Directory.GetFiles(Application.StartupPath, StringTable.StringTable.Get(20712)).Length <= 0))
                 {
                     OpenFileDialog dlgOpen = new OpenFileDialog();
-                    dlgOpen.InitialDirectory = Application.StartupPath + (fwFlashExist ? StringTable.StringTable.Get(20690) : "");
+                    dlgOpen.InitialDirectory = Application.StartupPath + (firmwareFolderExists ? StringTable.StringTable.Get(20690) : "");
                     dlgOpen.Filter = StringTable.StringTable.Get(20732);
                     dlgOpen.Title = StringTable.StringTable.Get(20782);
                     dlgOpen.ShowDialog();
                     if (dlgOpen.FileName != "")
                     {
-                        FLASHbinPath[0] = dlgOpen.FileName;
+                        firmwarePath[0] = dlgOpen.FileName;
                         string path = dlgOpen.FileName.Substring(0, dlgOpen.FileName.LastIndexOf(dlgOpen.SafeFileName));
                         string[] tes23t = System.IO.Directory.GetFiles(path, StringTable.StringTable.Get(20712));
                     }
                     else return;
 
                 }
-                int maxLines = 0xc0;
+                int blockCount = 0xc0;
                 double percentage = 0;
-                int offsetInstructions = FLASHbinPath[0] != "" ? 0x006c : 0x003e;
-                flashProgressBar.Maximum = repeatCheckBox.Checked ? offsetInstructions : 0x300 + offsetInstructions;
+                int firmwareBlocks = firmwarePath[0] != "" ? 0x006c : 0x003e;
+                flashProgressBar.Maximum = repeatCheckBox.Checked ? firmwareBlocks : 0x300 + firmwareBlocks;
                 flashProgressBar.Value = flashProgressBar.Minimum = 0;
-                byte[] endFlashCommand = new byte[] { 0x1C, 0xbd, 0xf1 };
+                byte[] blockCommand = new byte[] { 0x1C, 0xbd, 0xf1 };
                 byte[] readAck = new byte[] { 0xaa };
                 flashStatusLabel.Text = StringTable.StringTable.Get(20116);
-                string marketConfig = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
+                string portText = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
                 string partConfig = cmPartsOrder.SelectedItem.ToString();
                 Application.DoEvents();
-                maxLines = offsetInstructions;
-                endFlashCommand = new byte[] { 0x1D, 0x49, 0xE0, 0x00 };
+                blockCount = firmwareBlocks;
+                blockCommand = new byte[] { 0x1D, 0x49, 0xE0, 0x00 };
                 statusMessage = StringTable.StringTable.Get(20858);
-                // The bundled image must hold at least maxLines * 256 bytes, since blocks are
+                // The bundled image must hold at least blockCount * 256 bytes, since blocks are
                 // written by index without a length check.
-                bytes = FLASHbinPath[0] != "" ? System.IO.File.ReadAllBytes(FLASHbinPath[0]) : VFD_Setup.Properties.Resources.BundledFirmware();
+                bytes = firmwarePath[0] != "" ? System.IO.File.ReadAllBytes(firmwarePath[0]) : VFD_Setup.Properties.Resources.BundledFirmware();
                 // The port is opened and closed once at the selected speed; the flash session
                 // itself always runs at 115200.
-                FLASHbin.Open(DelayCalculator.ParseInt(marketConfig), DelayCalculator.ParseInt(SpeedCombo.Text));
-                FLASHbin.Close();
-                FLASHbin.Open(DelayCalculator.ParseInt(marketConfig), 115200);
-                FLASHbin.Write(endFlashCommand, false);
-                if (FLASHbinPath[0] != "")
+                flashPort.Open(DelayCalculator.ParseInt(portText), DelayCalculator.ParseInt(SpeedCombo.Text));
+                flashPort.Close();
+                flashPort.Open(DelayCalculator.ParseInt(portText), 115200);
+                flashPort.Write(blockCommand, false);
+                if (firmwarePath[0] != "")
                 {
-                    maxLines = 0;
-                    int factorFileBlocks = bytes.Length / 256, respBlank = 0;
-                    for (int b = 0; b < factorFileBlocks; b += 2)
+                    blockCount = 0;
+                    int fileBlocks = bytes.Length / 256, blockHasData = 0;
+                    for (int b = 0; b < fileBlocks; b += 2)
                     {
-                        respBlank = 0;
+                        blockHasData = 0;
                         // Only the first block of each pair is tested for data; counting stops at
                         // the first all-zero one. Example: 2048 bytes with data in blocks 0 and 2
-                        // but not 4 gives maxLines = 4.
+                        // but not 4 gives blockCount = 4.
                         for (int i = 0; i < 256; i++) if (bytes[b * 256 + i] != 0x00)
                             {
-                                respBlank = 1; break;
+                                blockHasData = 1; break;
                             }
-                        if (respBlank != 0) maxLines += 2;
+                        if (blockHasData != 0) blockCount += 2;
                         else break;
                     }
                 }
                 // Any first reply other than 0xaa aborts before a block is sent; the finally block
                 // still closes the port and re-enables the controls.
-                if (FLASHbin.Read(1, 5000)[0] != 0xaa)
+                if (flashPort.Read(1, 5000)[0] != 0xaa)
                 {
-                    allOK = true;
+                    flashFailed = true;
                     return;
                 }
                 byte status = 0x00;
-                for (int block = 0; block < maxLines; block++)
+                for (int block = 0; block < blockCount; block++)
                 {
                     // Every second block, the last byte of the command is raised by one and
                     // resent, so each command covers 512 bytes. Example: 0x00 becomes 0x01 before
                     // block 2 and 0x02 before block 4.
                     if (block != 0 && block % 2 == 0)
                     {
-                        endFlashCommand[3]++;
-                        FLASHbin.Write(endFlashCommand, false);
-                        status = FLASHbin.Read(1, 1000)[0];
+                        blockCommand[3]++;
+                        flashPort.Write(blockCommand, false);
+                        status = flashPort.Read(1, 1000)[0];
                         if (status == 0xbb) break;
                         else if (status != 0xaa)
                         {
-                            allOK = true;
+                            flashFailed = true;
                             break;
                         }
                     }
                     
-                    FLASHbin.WriteBlock(bytes, 256 * block, 256);
-                    status = FLASHbin.Read(1, 1000)[0];
+                    flashPort.WriteBlock(bytes, 256 * block, 256);
+                    status = flashPort.Read(1, 1000)[0];
                     // 0xbb from the device ends the transfer early without a message; any byte
-                    // other than 0xaa or 0xbb ends it and sets allOK, which shows the message in
+                    // other than 0xaa or 0xbb ends it and sets flashFailed, which shows the message in
                     // the finally block.
                     if (status == 0xbb)
                         break;
                     else if (status != 0xaa)
                     {
-                        allOK = true;
+                        flashFailed = true;
                         break;
                     }
                     flashProgressBar.Value += 1;
@@ -515,7 +515,7 @@ namespace VFD_Setup
                     flashStatusLabel.Text = StringTable.StringTable.Get(21088) + percentage.ToString() + StringTable.StringTable.Get(21126) + statusMessage;
                     Application.DoEvents();
                 }
-                FLASHbin.Close();
+                flashPort.Close();
                 Thread.Sleep(200);
                 bytes = null;
                 GC.Collect();
@@ -525,13 +525,13 @@ namespace VFD_Setup
             {
                 bytes = null;
                 GC.Collect();
-                FLASHbin.Close();
+                flashPort.Close();
                 flashProgressBar.Value = 0;
                 flashStatusLabel.Text = StringTable.StringTable.Get(20670);
                 statusMessage = "";
                 AllEnabled(true);
                 Application.DoEvents();
-                if (allOK) System.Windows.Forms.MessageBox.Show(StringTable.StringTable.Get(21132));
+                if (flashFailed) System.Windows.Forms.MessageBox.Show(StringTable.StringTable.Get(21132));
             }
         }
         

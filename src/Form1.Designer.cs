@@ -43,15 +43,15 @@ namespace VFD_Setup
             this.inputTextBox = new System.Windows.Forms.TextBox();
             this.sendButton = new System.Windows.Forms.Button();
             this.clearButton = new System.Windows.Forms.Button();
-            this.hexModeCheckBox = new System.Windows.Forms.CheckBox();
+            this.textModeCheckBox = new System.Windows.Forms.CheckBox();
             this.codePageTextBox = new System.Windows.Forms.TextBox();
             this.loopCheckBox = new System.Windows.Forms.CheckBox();
             this.repeatDelayLabel = new System.Windows.Forms.Label();
             this.repeatDelayTextBox = new System.Windows.Forms.TextBox();
             this.rtbOut = new System.Windows.Forms.RichTextBox();
             this.resetButton = new System.Windows.Forms.Button();
-            this.ConnectButton = new System.Windows.Forms.Button();
-            this.AdvancedGroup = new System.Windows.Forms.GroupBox();
+            this.commandButton = new System.Windows.Forms.Button();
+            this.imageGroup = new System.Windows.Forms.GroupBox();
             this.filePathTextBox = new System.Windows.Forms.TextBox();
             this.previewBox = new System.Windows.Forms.PictureBox();
             this.OffsetXScroll = new System.Windows.Forms.HScrollBar();
@@ -86,7 +86,7 @@ namespace VFD_Setup
             this.dynamicPanel.SuspendLayout();
             this.settingsGroup.SuspendLayout();
             this.terminalGroup.SuspendLayout();
-            this.AdvancedGroup.SuspendLayout();
+            this.imageGroup.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.previewBox)).BeginInit();
             this.rightGroupBox.SuspendLayout();
             this.sidePanel.SuspendLayout();
@@ -132,7 +132,7 @@ namespace VFD_Setup
             this.dynamicPanel.Controls.Add(this.browseButton);
             this.dynamicPanel.Controls.Add(this.settingsGroup);
             this.dynamicPanel.Controls.Add(this.terminalGroup);
-            this.dynamicPanel.Controls.Add(this.AdvancedGroup);
+            this.dynamicPanel.Controls.Add(this.imageGroup);
             this.dynamicPanel.Controls.Add(this.rightGroupBox);
             this.dynamicPanel.Location = new System.Drawing.Point(5, 10);
             this.dynamicPanel.Name = "dynamicPanel";
@@ -267,14 +267,14 @@ namespace VFD_Setup
             this.terminalGroup.Controls.Add(this.inputTextBox);
             this.terminalGroup.Controls.Add(this.sendButton);
             this.terminalGroup.Controls.Add(this.clearButton);
-            this.terminalGroup.Controls.Add(this.hexModeCheckBox);
+            this.terminalGroup.Controls.Add(this.textModeCheckBox);
             this.terminalGroup.Controls.Add(this.codePageTextBox);
             this.terminalGroup.Controls.Add(this.loopCheckBox);
             this.terminalGroup.Controls.Add(this.repeatDelayLabel);
             this.terminalGroup.Controls.Add(this.repeatDelayTextBox);
             this.terminalGroup.Controls.Add(this.rtbOut);
             this.terminalGroup.Controls.Add(this.resetButton);
-            this.terminalGroup.Controls.Add(this.ConnectButton);
+            this.terminalGroup.Controls.Add(this.commandButton);
             this.terminalGroup.Location = new System.Drawing.Point(5, 120);
             this.terminalGroup.Name = "terminalGroup";
             this.terminalGroup.Size = new System.Drawing.Size(420, 340);
@@ -302,13 +302,13 @@ namespace VFD_Setup
             this.clearButton.Text = "Clear";
             this.clearButton.Click += new System.EventHandler(this.ClearLogOutput);
             // 
-            // hexModeCheckBox
+            // textModeCheckBox
             // 
-            this.hexModeCheckBox.AutoSize = true;
-            this.hexModeCheckBox.Location = new System.Drawing.Point(10, 46);
-            this.hexModeCheckBox.Name = "hexModeCheckBox";
-            this.hexModeCheckBox.Text = "Text";
-            this.hexModeCheckBox.CheckedChanged += new System.EventHandler(this.SyncHexInputVisibility);
+            this.textModeCheckBox.AutoSize = true;
+            this.textModeCheckBox.Location = new System.Drawing.Point(10, 46);
+            this.textModeCheckBox.Name = "textModeCheckBox";
+            this.textModeCheckBox.Text = "Text";
+            this.textModeCheckBox.CheckedChanged += new System.EventHandler(this.SyncCodePageVisibility);
             // 
             // codePageTextBox
             // 
@@ -353,28 +353,28 @@ namespace VFD_Setup
             this.resetButton.Text = "Reset";
             this.resetButton.Click += new System.EventHandler(this.RunResetCommand);
             // 
-            // ConnectButton
+            // commandButton
             // 
-            this.ConnectButton.Location = new System.Drawing.Point(90, 305);
-            this.ConnectButton.Name = "ConnectButton";
-            this.ConnectButton.Text = "Command";
-            this.ConnectButton.Click += new System.EventHandler(this.RunSecondaryCommand);
+            this.commandButton.Location = new System.Drawing.Point(90, 305);
+            this.commandButton.Name = "commandButton";
+            this.commandButton.Text = "Command";
+            this.commandButton.Click += new System.EventHandler(this.RunSecondaryCommand);
             // 
-            // AdvancedGroup
+            // imageGroup
             // 
-            this.AdvancedGroup.Controls.Add(this.filePathTextBox);
-            this.AdvancedGroup.Controls.Add(this.previewBox);
-            this.AdvancedGroup.Controls.Add(this.OffsetXScroll);
-            this.AdvancedGroup.Controls.Add(this.OffsetYScroll);
-            this.AdvancedGroup.Controls.Add(this.invertCheckBox);
-            this.AdvancedGroup.Controls.Add(this.uploadButton);
-            this.AdvancedGroup.Controls.Add(this.saveFrameButton);
-            this.AdvancedGroup.Controls.Add(this.savedFramesList);
-            this.AdvancedGroup.Location = new System.Drawing.Point(505, 35);
-            this.AdvancedGroup.Name = "AdvancedGroup";
-            this.AdvancedGroup.Size = new System.Drawing.Size(340, 260);
-            this.AdvancedGroup.Text = "Image";
-            this.AdvancedGroup.Visible = false;
+            this.imageGroup.Controls.Add(this.filePathTextBox);
+            this.imageGroup.Controls.Add(this.previewBox);
+            this.imageGroup.Controls.Add(this.OffsetXScroll);
+            this.imageGroup.Controls.Add(this.OffsetYScroll);
+            this.imageGroup.Controls.Add(this.invertCheckBox);
+            this.imageGroup.Controls.Add(this.uploadButton);
+            this.imageGroup.Controls.Add(this.saveFrameButton);
+            this.imageGroup.Controls.Add(this.savedFramesList);
+            this.imageGroup.Location = new System.Drawing.Point(505, 35);
+            this.imageGroup.Name = "imageGroup";
+            this.imageGroup.Size = new System.Drawing.Size(340, 260);
+            this.imageGroup.Text = "Image";
+            this.imageGroup.Visible = false;
             // 
             // filePathTextBox
             // 
@@ -413,14 +413,14 @@ namespace VFD_Setup
             this.invertCheckBox.Location = new System.Drawing.Point(10, 129);
             this.invertCheckBox.Name = "invertCheckBox";
             this.invertCheckBox.Text = "Invert";
-            this.invertCheckBox.CheckedChanged += new System.EventHandler(this.cbDuplicate8bit_CheckedChanged);
+            this.invertCheckBox.CheckedChanged += new System.EventHandler(this.OnInvertChanged);
             // 
             // uploadButton
             // 
             this.uploadButton.Location = new System.Drawing.Point(90, 125);
             this.uploadButton.Name = "uploadButton";
             this.uploadButton.Text = "Upload";
-            this.uploadButton.Click += new System.EventHandler(this.FlashFirmwareClick);
+            this.uploadButton.Click += new System.EventHandler(this.UploadImage);
             // 
             // saveFrameButton
             // 
@@ -506,7 +506,7 @@ namespace VFD_Setup
             this.writePartButton.Location = new System.Drawing.Point(10, 195);
             this.writePartButton.Name = "writePartButton";
             this.writePartButton.Text = "Write";
-            this.writePartButton.Click += new System.EventHandler(this.ValidateAndSubmitSettings);
+            this.writePartButton.Click += new System.EventHandler(this.WritePartFields);
             // 
             // sidePanel
             // 
@@ -591,7 +591,7 @@ namespace VFD_Setup
             this.dynamicPanel.ResumeLayout(false);
             this.settingsGroup.ResumeLayout(false);
             this.terminalGroup.ResumeLayout(false);
-            this.AdvancedGroup.ResumeLayout(false);
+            this.imageGroup.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.previewBox)).EndInit();
             this.rightGroupBox.ResumeLayout(false);
             this.sidePanel.ResumeLayout(false);
@@ -629,15 +629,15 @@ namespace VFD_Setup
         private System.Windows.Forms.TextBox inputTextBox;
         private System.Windows.Forms.Button sendButton;
         private System.Windows.Forms.Button clearButton;
-        private System.Windows.Forms.CheckBox hexModeCheckBox;
+        private System.Windows.Forms.CheckBox textModeCheckBox;
         private System.Windows.Forms.TextBox codePageTextBox;
         private System.Windows.Forms.CheckBox loopCheckBox;
         private System.Windows.Forms.Label repeatDelayLabel;
         private System.Windows.Forms.TextBox repeatDelayTextBox;
         private System.Windows.Forms.RichTextBox rtbOut;
         private System.Windows.Forms.Button resetButton;
-        private System.Windows.Forms.Button ConnectButton;
-        private System.Windows.Forms.GroupBox AdvancedGroup;
+        private System.Windows.Forms.Button commandButton;
+        private System.Windows.Forms.GroupBox imageGroup;
         private System.Windows.Forms.TextBox filePathTextBox;
         private System.Windows.Forms.PictureBox previewBox;
         private System.Windows.Forms.HScrollBar OffsetXScroll;

@@ -15,9 +15,9 @@ namespace VFD_Setup
         TextBox[] HexInputBoxes;
         bool IsReading, HadError, SkipFirstBank, panelShifted;
         string loadedFilePath, lastPortList, statusMessage;
-        string[] scriptLines, portNames, portLabels, portCodes, portStatusFlags, knownPorts;
+        string[] scriptLines, portNames, portLabels, portCodes, portStatusFlags, partNumbers;
         byte[] imgLoadBytes, pixelBuffer, packedBitmap;
-        int minimumStride, rowLimit;
+        int imageWidth, rowLimit;
         Bitmap sourceBitmap;
         bool[] savedFlags;
 
@@ -30,11 +30,11 @@ namespace VFD_Setup
             savedFlags = new bool[1000000];
             // A blank white image, so the preview works before a file is loaded.
             imgLoadBytes = Enumerable.Repeat((byte)0xff, winWidth * 32).ToArray();
-            minimumStride = winWidth;
+            imageWidth = winWidth;
             rowLimit = 32;
             sourceBitmap = new Bitmap(winWidth, 32, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
-            knownPorts = Timing.DelayCalculator.PartNumbers;
-            cmPartsOrder.Items.AddRange(knownPorts);
+            partNumbers = Timing.DelayCalculator.PartNumbers;
+            cmPartsOrder.Items.AddRange(partNumbers);
             cmPartsOrder.SelectedIndex = 0;
             SpeedCombo.SelectedIndex = 0;
             OnPortsRefresh(null, null);
@@ -244,7 +244,7 @@ namespace VFD_Setup
             refreshButton.Enabled = connectButton.Enabled = readButton.Enabled = loadButton.Enabled = saveButton.Enabled = writePartButton.Enabled = PortCombo.Enabled = SpeedCombo.Enabled = state;
             // DoEvents between groups lets the UI repaint, but queued clicks can also run here.
             System.Windows.Forms.Application.DoEvents();
-            sendButton.Enabled = clearButton.Enabled = browseButton.Enabled = uploadButton.Enabled = ProgramButton.Enabled = runButton.Enabled = ConnectButton.Enabled = resetButton.Enabled = state;
+            sendButton.Enabled = clearButton.Enabled = browseButton.Enabled = uploadButton.Enabled = ProgramButton.Enabled = runButton.Enabled = commandButton.Enabled = resetButton.Enabled = state;
             System.Windows.Forms.Application.DoEvents();
             saveFrameButton.Enabled = state;
             loadMenuItem.Enabled = optionsMenuItem.Enabled = state;
@@ -354,17 +354,17 @@ namespace VFD_Setup
         {
             // panelShifted makes the 75-pixel shift happen once per visibility change, however
             // often the timer ticks.
-            if (AdvancedGroup.Visible && panelShifted == false)
+            if (imageGroup.Visible && panelShifted == false)
             {
-                AdvancedGroup.Location = new Point(AdvancedGroup.Location.X - 75, AdvancedGroup.Location.Y);
-                // The right group uses AdvancedGroup's Y so both groups stay on one row.
-                rightGroupBox.Location = new Point(rightGroupBox.Location.X - 75, AdvancedGroup.Location.Y);
+                imageGroup.Location = new Point(imageGroup.Location.X - 75, imageGroup.Location.Y);
+                // The right group uses imageGroup's Y so both groups stay on one row.
+                rightGroupBox.Location = new Point(rightGroupBox.Location.X - 75, imageGroup.Location.Y);
                 panelShifted = true;
             }
-            else if (!AdvancedGroup.Visible && panelShifted)
+            else if (!imageGroup.Visible && panelShifted)
             {
-                AdvancedGroup.Location = new Point(AdvancedGroup.Location.X + 75, AdvancedGroup.Location.Y);
-                rightGroupBox.Location = new Point(rightGroupBox.Location.X + 75, AdvancedGroup.Location.Y);
+                imageGroup.Location = new Point(imageGroup.Location.X + 75, imageGroup.Location.Y);
+                rightGroupBox.Location = new Point(rightGroupBox.Location.X + 75, imageGroup.Location.Y);
                 panelShifted = false;
             }
             System.Windows.Forms.Application.DoEvents();
@@ -392,7 +392,7 @@ namespace VFD_Setup
         }
         private void SelectPartForPort(string entry)
         {
-            setMarketByPartNumber(entry);
+            SelectPartByNumber(entry);
         }
         private bool allChecked()
         {
@@ -400,8 +400,8 @@ namespace VFD_Setup
         }
         private bool OpenSelectedPort(PortTools.SerialPortLink comPort)
         {
-            string marketConfig = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
-            return comPort.Open(Timing.DelayCalculator.ParseInt(marketConfig), Timing.DelayCalculator.ParseInt(SpeedCombo.Text));
+            string portText = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
+            return comPort.Open(Timing.DelayCalculator.ParseInt(portText), Timing.DelayCalculator.ParseInt(SpeedCombo.Text));
         }
         /// <summary>Sends the hex bytes; mode 1 returns what the display answers within 500 ms.</summary>
         private byte[] SendHexPacket(string hex, int mode)
@@ -494,7 +494,7 @@ namespace VFD_Setup
         #region Image
         private void ShowImageGroup(object sender, EventArgs e)
         {
-            AdvancedGroup.Visible = true;
+            imageGroup.Visible = true;
         }
         /// <summary>
         /// Loads the image named in filePathTextBox as one byte a pixel, 0x00 dark else 0xff, rows
@@ -518,7 +518,7 @@ namespace VFD_Setup
                 for (int y = 0; y < image.Height; y++)
                     for (int x = 0; x < image.Width; x++)
                         if (image.GetPixel(x, y).GetBrightness() < 0.5f) imgLoadBytes[y * stride + x] = 0x00;
-                minimumStride = image.Width;
+                imageWidth = image.Width;
                 rowLimit = image.Height;
                 OffsetXScroll.Maximum = stride - winWidth;
                 OffsetYScroll.Maximum = Math.Max(0, image.Height - 32);

@@ -31,7 +31,7 @@ namespace VFD_Setup.Tests
         {
             SaveImage("mark.dmf", 400, 60, new Rectangle(10, 20, 10, 10));
             Drop(Path.GetFullPath("mark.dmf"));
-            Assert.True(Get<GroupBox>("AdvancedGroup").Visible);
+            Assert.True(Get<GroupBox>("imageGroup").Visible);
             Assert.Equal(14, Get<HScrollBar>("OffsetYScroll").Value);
             Get<HScrollBar>("OffsetXScroll").Value = 5;
             Call("RenderThresholdPreview", null, null);

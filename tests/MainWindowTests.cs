@@ -44,7 +44,7 @@ namespace VFD_Setup.Tests
         [Fact]
         public void EnterSendsTextInCodePage437WhenNoCodePageIsGiven()
         {
-            Get<CheckBox>("hexModeCheckBox").Checked = true;
+            Get<CheckBox>("textModeCheckBox").Checked = true;
             Get<TextBox>("inputTextBox").Text = "é";
             Call("OnInputKeyDown", form, new KeyEventArgs(Keys.Enter));
             Assert.Equal(new[] { "82" }, DisplayLog());
@@ -70,7 +70,7 @@ namespace VFD_Setup.Tests
         {
             Get<TextBox>("inputTextBox").Text = "kept";
             Click("resetButton");
-            Click("ConnectButton");
+            Click("commandButton");
             Assert.Equal(new[] { "53", "21 96" }, DisplayLog());
             Assert.Equal("kept", Get<TextBox>("inputTextBox").Text);
         }
@@ -78,15 +78,15 @@ namespace VFD_Setup.Tests
         [Fact]
         public void BrowseShowsTheImageGroupAndBothGroupsSlideOnce()
         {
-            Point image = Get<GroupBox>("AdvancedGroup").Location, parts = Get<GroupBox>("rightGroupBox").Location;
+            Point image = Get<GroupBox>("imageGroup").Location, parts = Get<GroupBox>("rightGroupBox").Location;
             Click("browseButton");
             for (int i = 0; i < 5; i++)
             {
                 Thread.Sleep(100);
                 Application.DoEvents();
             }
-            Assert.True(Get<GroupBox>("AdvancedGroup").Visible);
-            Assert.Equal(image.X - 75, Get<GroupBox>("AdvancedGroup").Left);
+            Assert.True(Get<GroupBox>("imageGroup").Visible);
+            Assert.Equal(image.X - 75, Get<GroupBox>("imageGroup").Left);
             Assert.Equal(parts.X - 75, Get<GroupBox>("rightGroupBox").Left);
         }
     }
