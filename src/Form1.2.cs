@@ -25,13 +25,13 @@ namespace VFD_Setup
             int x, y, src;
             // Pre-fill with white so rows below rowLimit show blank instead of the previous image.
             for (x = 0; x < pixelBuffer.Length; x++) pixelBuffer[x] = 0xff;
-            int rawWidth = imageWidth < 320 ? 320 : imageWidth;
+            int rawWidth = imageWidth < winWidth ? winWidth : imageWidth;
             for (y = winstart_y, src = 0; y < rowLimit; y++)
             {
                 int yy = y * rawWidth;
                 // Scroll offsets must keep winstart_x + 320 within rawWidth, or the read crosses
                 // into the next row or past the array.
-                for (x = winstart_x; x < winstart_x + 320 && src < pixelBuffer.Length; x++, src++)
+                for (x = winstart_x; x < winstart_x + winWidth && src < pixelBuffer.Length; x++, src++)
                     pixelBuffer[src] = (byte) (imgLoadBytes[yy + x] == cor ? 0x00 : 0xff);
             }
 
@@ -46,7 +46,6 @@ namespace VFD_Setup
         private void PackBitmapToBuffer()
         {
             byte[] mask = new byte[] { 0x01, 0x02, 0x04, 0x08, 0x10, 0x20, 0x40, 0x80 };
-            int startx = winWidth, starty = lastRowStart;
             for (int i = 0; i < packedBitmap.Length; i++) packedBitmap[i] = 0x00;
             int j = 0;
             // Each pass of j packs one column, bottom row first, into four bytes with the bottom
@@ -54,7 +53,7 @@ namespace VFD_Setup
             // of 8, every column starts on a fresh byte.
             for (int dest = 0, maskpos = 7; dest < packedSize; j++)
             {
-                for (int src = starty + j; src >= 0; src -= startx, maskpos--)
+                for (int src = lastRowStart + j; src >= 0; src -= winWidth, maskpos--)
                 {
                     if (maskpos < 0)
                     {
@@ -200,8 +199,7 @@ namespace VFD_Setup
                 if (arrPns[0] != "")
                 {
                     comPort.Write(fieldCommands[0], false);
-                    byte[] pn = Encoding.ASCII.GetBytes(arrPns[0]);
-                    comPort.Write(pn, false);
+                    comPort.Write(Encoding.ASCII.GetBytes(arrPns[0]), false);
                     comPort.Write(DelayCalculator.HexToBytes(StringTable.StringTable.Get(718)), false);
                     comPort.WaitForData(1, 1000);
                     // Each field must be acknowledged with a single 0xaa; anything else throws,
@@ -211,8 +209,7 @@ namespace VFD_Setup
                 if (arrPns[1] != "")
                 {
                     comPort.Write(fieldCommands[1], false);
-                    byte[] pn = Encoding.ASCII.GetBytes(arrPns[1]);
-                    comPort.Write(pn, false);
+                    comPort.Write(Encoding.ASCII.GetBytes(arrPns[1]), false);
                     comPort.Write(DelayCalculator.HexToBytes(StringTable.StringTable.Get(718)), false);
                     comPort.WaitForData(1, 1000);
                     if (!(comPort.Read(1, 500)[0] == 0xaa)) throw new Exception(StringTable.StringTable.Get(522));
@@ -362,7 +359,7 @@ namespace VFD_Setup
         {
             // Enter only sends while sendButton is enabled, so it cannot start a send while the
             // controls are disabled.
-            if (e.KeyValue == 13 && sendButton.Enabled)
+            if (e.KeyCode == Keys.Enter && sendButton.Enabled)
             {
                 ConvertAndAppendOutput(null, null);
                 // Stops the Enter key from also reaching the text box.
@@ -424,24 +421,20 @@ namespace VFD_Setup
                     {
                         firmwarePath[0] = dlgOpen.FileName;
                         string path = dlgOpen.FileName.Substring(0, dlgOpen.FileName.LastIndexOf(dlgOpen.SafeFileName));
-                        string[] tes23t = System.IO.Directory.GetFiles(path, StringTable.StringTable.Get(20712));
+                        System.IO.Directory.GetFiles(path, StringTable.StringTable.Get(20712));
                     }
                     else return;
 
                 }
-                int blockCount = 0xc0;
                 double percentage = 0;
                 int firmwareBlocks = firmwarePath[0] != "" ? 0x006c : 0x003e;
                 flashProgressBar.Maximum = repeatCheckBox.Checked ? firmwareBlocks : 0x300 + firmwareBlocks;
                 flashProgressBar.Value = flashProgressBar.Minimum = 0;
-                byte[] blockCommand = new byte[] { 0x1C, 0xbd, 0xf1 };
-                byte[] readAck = new byte[] { 0xaa };
                 flashStatusLabel.Text = StringTable.StringTable.Get(20116);
                 string portText = PortCombo.Text.Substring(0, PortCombo.Text.IndexOf(' '));
-                string partConfig = cmPartsOrder.SelectedItem.ToString();
                 Application.DoEvents();
-                blockCount = firmwareBlocks;
-                blockCommand = new byte[] { 0x1D, 0x49, 0xE0, 0x00 };
+                int blockCount = firmwareBlocks;
+                byte[] blockCommand = new byte[] { 0x1D, 0x49, 0xE0, 0x00 };
                 statusMessage = StringTable.StringTable.Get(20858);
                 // The bundled image must hold at least blockCount * 256 bytes, since blocks are
                 // written by index without a length check.

@@ -174,8 +174,7 @@ namespace VFD_Setup
                         case 'P':
                             // The delay comes from the whole line and blocks the UI thread while
                             // it runs.
-                            int sleep = Timing.DelayCalculator.ParseDelay(scriptLines[i]);
-                            Thread.Sleep(sleep);
+                            Thread.Sleep(Timing.DelayCalculator.ParseDelay(scriptLines[i]));
                             break;
                         default:
                             break;
@@ -285,7 +284,7 @@ namespace VFD_Setup
                         // Ports whose entry ends in '\a' are never probed.
                         if (status[status.Length - 1] == '\a') continue;
                         serial.Open(portNames[i], 9600);
-                        if ((serial.DisplayAnswers()))
+                        if (serial.DisplayAnswers())
                         {
                             pos = i;
                             break;
