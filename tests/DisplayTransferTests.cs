@@ -8,7 +8,7 @@ using Xunit;
 
 namespace VFD_Setup.Tests
 {
-    public class JobTests : FormTest
+    public class DisplayTransferTests : FormTest
     {
         static void SaveImage(string path, int width, int height, Rectangle mark)
         {
