@@ -16,7 +16,6 @@ namespace VFD_Setup
         /// </summary>
         const int winWidth = 320, lastRowStart = 9920, packedSize = 1280;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void RenderThresholdPreview(object sender, ScrollEventArgs e)
         {
             int winstart_x = OffsetXScroll.Value, winstart_y = OffsetYScroll.Value;
@@ -42,7 +41,6 @@ namespace VFD_Setup
             GC.Collect();
         }
         
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PackBitmapToBuffer()
         {
             byte[] mask = new byte[] { 0x01, 0x02, 0x04, 0x08, 0x10, 0x20, 0x40, 0x80 };
@@ -69,7 +67,6 @@ namespace VFD_Setup
                 }
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void HandleDeviceSelected(object sender, EventArgs e)
         {
             // SelectedIndex is -1 when nothing is selected, and then no refresh is done.
@@ -78,7 +75,6 @@ namespace VFD_Setup
                 LoadPresetIntoFields(null, null);
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void CenterScrollAndRefresh(object sender, EventArgs e)
         {
             // Integer halving. Example: a Maximum of 101 gives 50.
@@ -86,13 +82,11 @@ namespace VFD_Setup
             RenderThresholdPreview(null, null);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnInvertChanged(object sender, EventArgs e)
         {
             RenderThresholdPreview(null,null);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UploadImage(object sender, EventArgs e)
         {
             // Packs first so the upload matches the current preview.
@@ -115,7 +109,6 @@ namespace VFD_Setup
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void SaveCapturedFrame(object sender, EventArgs e)
         {
             if (sourceBitmap != null)
@@ -135,21 +128,17 @@ namespace VFD_Setup
             }
         }
 		
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void cbSequence_CheckedChanged(object sender, EventArgs e)
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnTimerTickNoOp(object sender, EventArgs e)
         {
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnStatusChangedNoOp(object sender, EventArgs e)
         {
         }
 		
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void WritePartFields(object sender, EventArgs e)
         {
             TextBox[] pnsTextBox = new TextBox[]{ConfigBox1, ConfigBox2, ConfigBox3, ConfigBox4, ConfigBox5};
@@ -171,7 +160,6 @@ namespace VFD_Setup
             AllEnabled(true);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void LoadPresetIntoFields(object sender, EventArgs e)
         {
             // Needs a selected item, or ToString throws on null.
@@ -182,7 +170,6 @@ namespace VFD_Setup
             ConfigBox4.Text = part;
             ConfigBox5.Text = StringTable.StringTable.Get(22844);
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool SendConfigOverSerial(string pns)
         {
             byte[][] fieldCommands = new byte[][] { CommandBytes.Field1Command, CommandBytes.Field2Command, CommandBytes.Field3Command, CommandBytes.Field4Command, CommandBytes.Field5Command };
@@ -239,7 +226,6 @@ namespace VFD_Setup
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SelectPartByNumber(string partNumber)
         {
             string pnExisting = cmPartsOrder.SelectedItem.ToString();
@@ -259,25 +245,21 @@ namespace VFD_Setup
                     return;
                 }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void ClearRepeatCheck(object sender, EventArgs e)
         {
             loopCheckBox.Checked = false;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void SyncCodePageVisibility(object sender, EventArgs e)
         {
             codePageTextBox.Visible = textModeCheckBox.Checked;
         }
 		
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void SyncRepeatControlsVisibility(object sender, EventArgs e)
         {
             repeatDelayTextBox.Visible = loopCheckBox.Checked;
             repeatDelayLabel.Visible = loopCheckBox.Checked;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void ConvertAndAppendOutput(object sender, EventArgs e)
         {
             do
@@ -348,13 +330,11 @@ namespace VFD_Setup
             } while (loopCheckBox.Checked);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void ClearLogOutput(object sender, EventArgs e)
         {
             rtbOut.Text = "";
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnInputKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // Enter only sends while sendButton is enabled, so it cannot start a send while the
@@ -367,12 +347,10 @@ namespace VFD_Setup
             }
         }
 		
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void SelectAllInput(object sender, EventArgs e)
         {
             inputTextBox.SelectAll();
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RunSecondaryCommand(object sender, System.EventArgs e)
         {
             bool isAscii = textModeCheckBox.Checked;
@@ -384,7 +362,6 @@ namespace VFD_Setup
             textModeCheckBox.Checked = isAscii;
             inputTextBox.Text = pck;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RunResetCommand(object sender, EventArgs e)
         {
             bool isAscii = textModeCheckBox.Checked;
@@ -396,7 +373,6 @@ namespace VFD_Setup
             textModeCheckBox.Checked = isAscii;
             inputTextBox.Text = pck;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void FlashFirmwareFromFile(object sender, EventArgs e)
         {
             bool flashFailed = false;
