@@ -19,8 +19,8 @@ namespace VFD_Setup
         void RenderThresholdPreview(object sender, ScrollEventArgs e)
         {
             int winstart_x = OffsetXScroll.Value, winstart_y = OffsetYScroll.Value;
-            System.Drawing.Imaging.BitmapData bitmapData = sourceBitmap.LockBits(new Rectangle(0, 0, sourceBitmap.Width, sourceBitmap.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
-            int cor = invertCheckBox.Checked ? 0xff : 0x00;
+            System.Drawing.Imaging.BitmapData bitmapData = previewBitmap.LockBits(new Rectangle(0, 0, previewBitmap.Width, previewBitmap.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+            int darkValue = invertCheckBox.Checked ? 0xff : 0x00;
             int x, y, src;
             // Pre-fill with white so rows below rowLimit show blank instead of the previous image.
             for (x = 0; x < pixelBuffer.Length; x++) pixelBuffer[x] = 0xff;
@@ -31,13 +31,13 @@ namespace VFD_Setup
                 // Scroll offsets must keep winstart_x + 320 within rawWidth, or the read crosses
                 // into the next row or past the array.
                 for (x = winstart_x; x < winstart_x + winWidth && src < pixelBuffer.Length; x++, src++)
-                    pixelBuffer[src] = (byte) (imgLoadBytes[yy + x] == cor ? 0x00 : 0xff);
+                    pixelBuffer[src] = (byte) (imgLoadBytes[yy + x] == darkValue ? 0x00 : 0xff);
             }
 
             // Copied as one block, so the bitmap rows must lie exactly 320 bytes apart.
             System.Runtime.InteropServices.Marshal.Copy(pixelBuffer, 0, bitmapData.Scan0, pixelBuffer.Length);
-            sourceBitmap.UnlockBits(bitmapData);
-            previewBox.Image = sourceBitmap;
+            previewBitmap.UnlockBits(bitmapData);
+            previewBox.Image = previewBitmap;
             GC.Collect();
         }
         
@@ -111,7 +111,7 @@ namespace VFD_Setup
 
         void SaveCapturedFrame(object sender, EventArgs e)
         {
-            if (sourceBitmap != null)
+            if (previewBitmap != null)
             {
                 if (!System.IO.Directory.Exists(StringTable.StringTable.Get(22600))) System.IO.Directory.CreateDirectory(StringTable.StringTable.Get(22600));
                 // Uses the first unused slot. When every slot is used, nothing is saved.
@@ -119,10 +119,10 @@ namespace VFD_Setup
                     if (!savedFlags[i])
                     {
                         // The index is zero-padded to six digits. Example: 7 gives "000007".
-                        string numBit = StringTable.StringTable.Get(22634) + i.ToString().PadLeft(6, '0');
-                        sourceBitmap.Save(StringTable.StringTable.Get(22654) + numBit + StringTable.StringTable.Get(22690), System.Drawing.Imaging.ImageFormat.Bmp);
+                        string frameName = StringTable.StringTable.Get(22634) + i.ToString().PadLeft(6, '0');
+                        previewBitmap.Save(StringTable.StringTable.Get(22654) + frameName + StringTable.StringTable.Get(22690), System.Drawing.Imaging.ImageFormat.Bmp);
                         savedFlags[i] = true;
-                        savedFramesList.Items.Add(numBit);
+                        savedFramesList.Items.Add(frameName);
                         break;
                     }
             }

@@ -18,7 +18,7 @@ namespace VFD_Setup
         string[] scriptLines, portNames, portLabels, portCodes, portStatusFlags, partNumbers;
         byte[] imgLoadBytes, pixelBuffer, packedBitmap;
         int imageWidth, rowLimit;
-        Bitmap sourceBitmap;
+        Bitmap previewBitmap;
         bool[] savedFlags;
 
         public Form1()
@@ -32,7 +32,7 @@ namespace VFD_Setup
             imgLoadBytes = Enumerable.Repeat((byte)0xff, winWidth * 32).ToArray();
             imageWidth = winWidth;
             rowLimit = 32;
-            sourceBitmap = new Bitmap(winWidth, 32, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+            previewBitmap = new Bitmap(winWidth, 32, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
             partNumbers = Timing.DelayCalculator.PartNumbers;
             cmPartsOrder.Items.AddRange(partNumbers);
             cmPartsOrder.SelectedIndex = 0;
@@ -116,7 +116,7 @@ namespace VFD_Setup
         private void RunScript()
         {
             Control[] customs = this.Controls.Find("Custom", true);
-            int buttonTagNum = 0;
+            int startButtonIndex = 0;
 
             for (int i = 0; i < customs.Length; i++)
             {
@@ -125,7 +125,7 @@ namespace VFD_Setup
                     customs[i].Enabled = false;
                     // If several Start buttons exist, the last one found is re-enabled; with none
                     // found, index 0 is used.
-                    buttonTagNum = i;
+                    startButtonIndex = i;
                 }
             }
             try
@@ -192,7 +192,7 @@ namespace VFD_Setup
                 // This is guarded because the search may have found no buttons at all.
                 try
                 {
-                    customs[buttonTagNum].Enabled = true;
+                    customs[startButtonIndex].Enabled = true;
                 }
                 catch { }
             }
